@@ -629,10 +629,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 if (item.Tag.ToString() == categoryId)
                 {
-                    // The handler is called directly with a synthetic event, so
-                    // menuTree.SelectedNode stays on the parent node. The tree's own AfterSelect
-                    // is not raised.
-                    menuTree_AfterSelect(menuTree, new TreeViewEventArgs(item));
+                    // Selecting the child raises AfterSelect for it, and the next tile click then
+                    // searches the child's own children.
+                    menuTree.SelectedNode = item;
                 }
             }
             productPanel.Focus();

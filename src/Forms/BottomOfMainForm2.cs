@@ -293,7 +293,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         #region 点击事件
         #region 选择树状节点类型
         /// <summary>
-        /// This handler serves real selections as well as calls from CategoryJump and AfterExpand,
+        /// This handler serves real selections as well as calls from AfterExpand,
         /// so it works only from e.Node.
         /// </summary>
         private async void menuTree_AfterSelect(object sender, TreeViewEventArgs e)
@@ -725,7 +725,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 if (((TreeNode)item).Tag.ToString() == categoryId)
                 {
-                    menuTree_AfterSelect(menuTree, new TreeViewEventArgs((TreeNode)item));
+                    menuTree.SelectedNode = (TreeNode)item;
                 }
             }
             menuTree.Focus();

@@ -7,10 +7,10 @@ namespace SolidWorks.Interop.sldworks
     using System.Security;
 
     /// <summary>
-    /// Embedded COM type: only the members declared here can be called, and each call is bound by
+    /// The host's COM interface: only the members declared here can be called, and each call is bound by
     /// its DispId, so every DispId must match the application's own interface.
     /// </summary>
-    [ComImport, Guid("83A33D22-27C5-11CE-BFD4-00400513BB57"), TypeIdentifier]
+    [ComImport, Guid("83A33D22-27C5-11CE-BFD4-00400513BB57")]
     public interface ISldWorks
     {
         [DispId(1)]

@@ -1,0 +1,1 @@
+namespace sw_fa_prod_selector_online.Common.DbHelper.Entity { }

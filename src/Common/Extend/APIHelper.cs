@@ -1,0 +1,74 @@
+using System.Threading.Tasks;
+using sw_fa_prod_selector_online.Model;
+using sw_fa_prod_selector_online.Model.APIReq;
+using sw_fa_prod_selector_online.Model.Enumable;
+
+namespace sw_fa_prod_selector_online.Common.Extend
+{
+    /// <summary>
+    /// The product page's calls to the server.
+    /// </summary>
+    public static class APIHelper
+    {
+        public static Task<ResDatas> SearchAsync(SearchReq req, bool isAll)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/detail", req);
+        }
+
+        public static Task<ResDatas> ConstraintCheckAsync(ConstraintCheckReq req)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/constraintCheck", req);
+        }
+
+        public static Task<ResDatas> CountSelectedRecordAsync(string merchantId, string pattern, string productId, string modelPattern, string attrValsJson, string publishRecordId, string codeName)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/selectedRecord", new { merchantId, pattern, productId, modelPattern, attrValsJson, publishRecordId, codeName });
+        }
+
+        public static Task<ResDatas> GoShoppingAsync(GoShoppingReq req)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/goShopping", req);
+        }
+
+        public static Task<ResDatas> CollectAsync(CollectStatus status, string productId)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product", new { productId, status = (int)status });
+        }
+
+        public static Task<ResDatas> ModelCollectAsync(string productId, string codeName, string pattern, string productCodePatternId)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/add", new { productId, codeName, fullModel = pattern, productCodePatternId });
+        }
+
+        public static Task<ResDatas> ModelCollectDeleteAsync(string id)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/delete", new { id });
+        }
+
+        public static Task<ResDatas> GetBuilderParam(string productId, string pattern)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "builder/param", new { productId, pattern });
+        }
+
+        public static async Task DownLoadModelAsync(string url, string savePath)
+        {
+            using (var client = new System.Net.WebClient())
+            {
+                await client.DownloadFileTaskAsync(url, savePath);
+            }
+        }
+    }
+
+    public static class CollectHelper
+    {
+        public static Task<ResDatas> ModelCollectList(string merchantId)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/list", new { merchantId });
+        }
+
+        public static Task<ResDatas> ProductCollectList(string merchantId)
+        {
+            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product/list", new { merchantId });
+        }
+    }
+}

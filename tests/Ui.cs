@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NUnit.Framework;
+using sw_fa_prod_selector_online.UI;
+using sw_fa_prod_selector_online.UI.Extend;
+using sw_fa_prod_selector_online.UI.Forms;
+
+[SetUpFixture]
+public class ServerFixture
+{
+    public static HttpListener Listener;
+
+    [OneTimeSetUp]
+    public void Start()
+    {
+        Listener = CatalogueServer.Server.Listen(Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location));
+    }
+
+    [OneTimeTearDown]
+    public void Stop()
+    {
+        Listener?.Close();
+    }
+}
+
+/// <summary>
+/// Drives the plug-in's windows as a user would: start through the add-in, click, wait for screens.
+/// </summary>
+public static class Ui
+{
+    public static CadHost.HostApp Host;
+
+    /// <summary>
+    /// Loads the plug-in into a new host stand-in, as the host does, and answers its main window.
+    /// </summary>
+    public static MainForm Start()
+    {
+        MainForm.mainForm?.Dispose();
+        GlobalNavigationBar.NavigationBars = new List<NavigationBarModel>();
+        Host = new CadHost.HostApp();
+        new SwAddin().ConnectToSW(Host, 0);
+        Pump();
+        return MainForm.mainForm;
+    }
+
+    public static T Find<T>(Control root, string name) where T : Control
+    {
+        return root.Controls.Find(name, true).OfType<T>().First();
+    }
+
+    public static void Click(Control control)
+    {
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        Pump();
+    }
+
+    public static void Pump(int ms = 200)
+    {
+        DateTime until = DateTime.Now.AddMilliseconds(ms);
+        while (DateTime.Now < until)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+
+    public static void WaitFor(Func<bool> condition, string what)
+    {
+        DateTime until = DateTime.Now.AddSeconds(15);
+        while (!condition())
+        {
+            if (DateTime.Now > until)
+            {
+                Assert.Fail("timed out waiting for " + what);
+            }
+            Pump(50);
+        }
+    }
+
+    /// <summary>
+    /// The screen in the main window's bottom panel, or null.
+    /// </summary>
+    public static Form Bottom()
+    {
+        return Find<Panel>(MainForm.mainForm, "bottomPanel").Controls.OfType<Form>().FirstOrDefault();
+    }
+
+    public static TreeNode Node(TreeView tree, string text)
+    {
+        return All(tree.Nodes).First(x => x.Text == text);
+    }
+
+    private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+    {
+        foreach (TreeNode node in nodes)
+        {
+            yield return node;
+            foreach (TreeNode child in All(node.Nodes))
+            {
+                yield return child;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The ids of the tiles shown under root, in order (a tile is a panel named "panel" + id in a flow panel).
+    /// </summary>
+    public static string[] Tiles(Control root)
+    {
+        return Descendants(root).OfType<Panel>().Where(x => x.Parent is FlowLayoutPanel).Select(x => x.Name.Substring(5)).ToArray();
+    }
+
+    public static IEnumerable<Control> Descendants(Control root)
+    {
+        foreach (Control child in root.Controls)
+        {
+            yield return child;
+            foreach (Control inner in Descendants(child))
+            {
+                yield return inner;
+            }
+        }
+    }
+
+    public static bool Shows(Control root, string text)
+    {
+        return Descendants(root).Any(x => x.Text == text);
+    }
+}
