@@ -128,6 +128,16 @@ public static class Ui
         }
     }
 
+    /// <summary>
+    /// Types the text into the search box and clicks the search button.
+    /// </summary>
+    public static ProductForm Search(string text)
+    {
+        Find<Control>(MainForm.mainForm, "searchTxtBox").Text = text;
+        Click(Find<Button>(MainForm.mainForm, "searchBtn"));
+        return (ProductForm)Bottom();
+    }
+
     public static bool Shows(Control root, string text)
     {
         return Descendants(root).Any(x => x.Text == text);

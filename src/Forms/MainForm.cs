@@ -1,11 +1,16 @@
 using System;
-using System.Drawing;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using SolidWorks.Interop.sldworks;
+using sw_fa_prod_selector_online.BLL;
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Common.Extends;
+using sw_fa_prod_selector_online.Common.Utils;
 using sw_fa_prod_selector_online.Model;
+using sw_fa_prod_selector_online.Model.APIRes;
 using sw_fa_prod_selector_online.Model.Enumable;
-using sw_fa_prod_selector_online.UI.Component;
 
 namespace sw_fa_prod_selector_online.UI.Forms
 {
@@ -179,8 +184,19 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
         }
 
+        /// <summary>
+        /// Searches the box's text and shows the first page of products found.
+        /// </summary>
         private void searchBtn_Click(object sender, EventArgs e)
         {
+            searchTxt = searchTxtBox.Text == searchTxtBox.PlaceHolderText ? string.Empty : searchTxtBox.Text.Trim();
+            (string resJsonStr, string total) res = (null, null);
+            Task.Run(async () =>
+            {
+                res = await new ProductBLL().SearchProductInfo(searchTxt, 1, 20, DateTime.Now.ToTimeStamp(), UserInfoUtils.GetUserInfo().userId);
+            }).Wait();
+            var products = JsonConvert.DeserializeObject<List<SearchProductRes>>(res.resJsonStr);
+            ShowInBottomPanel(() => new ProductForm(products, int.Parse(res.total), ProductBarType.Search));
         }
 
         private void searchTxtBox_KeyDown(object sender, KeyEventArgs e)

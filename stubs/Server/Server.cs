@@ -27,6 +27,8 @@ namespace CatalogueServer
             {
                 ["category/findAll"] = FindAll,
                 ["category/queryByCategoryId"] = QueryByCategoryId,
+                ["product/search"] = Search,
+                ["product/searchScan"] = SearchScan,
             };
         }
 
@@ -63,6 +65,75 @@ namespace CatalogueServer
                 productList = Products.Where(p => (string)p["categoryId"] == id).OrderBy(p => (int)p["sort"])
                     .Select(p => new { id = p["id"], name = p["name"], path = FileUrl(p["image"]) })
             };
+        }
+
+        /// <summary>
+        /// Each user's last keyword, which the scan variant of the search pages through.
+        /// </summary>
+        private readonly Dictionary<string, string> lastKeyword = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Products whose name, description or model code matches the keyword, one page of them
+        /// and the total. Where the keyword is a model code (or a model number that starts with
+        /// one), the hit names the code and the model number.
+        /// </summary>
+        private object Search(JObject body)
+        {
+            string keyWord = ((string)body["keyWord"] ?? "").Trim();
+            lock (lastKeyword)
+            {
+                lastKeyword[(string)body["userId"] ?? ""] = keyWord;
+            }
+            return Page(keyWord, (int)body["pageNumber"], (int)body["pageSize"]);
+        }
+
+        /// <summary>
+        /// The same search, its keyword taken from the user's last search ("search,userId,stamp").
+        /// </summary>
+        private object SearchScan(JObject body)
+        {
+            string[] target = ((string)body["searchTargetValue"] ?? "").Split(',');
+            string keyWord;
+            lock (lastKeyword)
+            {
+                lastKeyword.TryGetValue(target.Length > 1 ? target[1] : "", out keyWord);
+            }
+            return Page(keyWord ?? "", (int)body["pageInfo"]["pageNumber"], (int)body["pageInfo"]["pageSize"]);
+        }
+
+        private object Page(string keyWord, int pageNumber, int pageSize)
+        {
+            var hits = new List<object>();
+            foreach (JObject p in Products)
+            {
+                string code = Lines(p).Select(l => (string)l["codeName"])
+                    .FirstOrDefault(c => keyWord.Length > 0 && (Contains(c, keyWord) || keyWord.StartsWith(c + "-", StringComparison.OrdinalIgnoreCase)));
+                if (code == null && !Contains((string)p["name"], keyWord) && !Contains((string)p["description"], keyWord))
+                {
+                    continue;
+                }
+                hits.Add(new
+                {
+                    productId = p["id"],
+                    productImage = FileUrl(p["image"]),
+                    name = p["name"],
+                    brandName = p["brandName"],
+                    description = p["description"],
+                    hitCodeName = code,
+                    hitSelectedRecord = code != null && keyWord.Length > code.Length ? code + keyWord.Substring(code.Length) : null
+                });
+            }
+            return new { list = hits.Skip((pageNumber - 1) * pageSize).Take(pageSize), total = hits.Count };
+        }
+
+        private static bool Contains(string text, string part)
+        {
+            return (text ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        private static IEnumerable<JToken> Lines(JObject product)
+        {
+            return product["selection"]?["codePatterLineVOList"] ?? Enumerable.Empty<JToken>();
         }
 
         public void Handle(HttpListenerContext context)
