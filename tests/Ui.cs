@@ -138,6 +138,52 @@ public static class Ui
         return (ProductForm)Bottom();
     }
 
+    /// <summary>
+    /// Runs the action, closing each message box or dialog it opens; answers their texts.
+    /// </summary>
+    public static List<string> Dialogs(Action action, Action<Form> onDialog = null)
+    {
+        var texts = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 300 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
+                onDialog?.Invoke(form);
+                form.DialogResult = DialogResult.OK;
+            }
+        };
+        timer.Start();
+        try
+        {
+            action();
+            Pump(500);
+        }
+        finally
+        {
+            timer.Stop();
+        }
+        return texts;
+    }
+
+    /// <summary>
+    /// Opens a product page the way the trees do, and waits for its rows.
+    /// </summary>
+    public static ParameterFilterForm OpenProduct(string id, sw_fa_prod_selector_online.Model.SearchData searchData = null)
+    {
+        if (MainForm.mainForm == null || MainForm.mainForm.IsDisposed)
+        {
+            Start();
+        }
+        MainForm.mainForm.GetBottomPanelOfMainForm(sw_fa_prod_selector_online.Model.Enumable.BottomPanelOfMainFormType.ProductInfo, id, searchData);
+        var form = (ParameterFilterForm)Bottom();
+        WaitFor(() => form.Controls.Count > 0 && Descendants(form).Any(x => x.Name == "titleLbl0") || Shows(form, "该产品不存在或已下架，待补充~"), "the product page");
+        Pump(1000);
+        return form;
+    }
+
     public static bool Shows(Control root, string text)
     {
         return Descendants(root).Any(x => x.Text == text);

@@ -91,11 +91,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 parameterListBtn.Enabled = false;
                 Task.Run(async () =>
                 {
-                    // Invoke blocks the pool thread until the UI thread has shown the placeholder.
-                    // Only then is the search sent.
+                    // Invoke blocks the pool thread until the UI thread has run it. Only then is
+                    // the search sent, which shows the placeholder where the product is unknown.
                     parameterListBtn.Invoke(new MethodInvoker(delegate ()
                     {
-                        SetDefaultImg(true);
+                        SetDefaultImg(false);
                     }));
                     ResDatas resDatas = await APIHelper.SearchAsync(new SearchReq()
                     {
@@ -122,7 +122,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 parameterListBtn.Invoke(new MethodInvoker(delegate ()
                 {
-                    SetDefaultImg(true);
+                    SetDefaultImg(false);
                 }));
                 ResDatas resDatas = await APIHelper.SearchAsync(new SearchReq()
                 {
@@ -825,8 +825,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             break;
                         case AttributeValueType.下拉单选:
                             //值类型
+                            // The form's binding context binds DataSource at once, before the
+                            // handlers below are attached, on every platform.
                             NoScrollComboBox attributSingleValCombo = new NoScrollComboBox()
                             {
+                                BindingContext = BindingContext,
                                 Font = new System.Drawing.Font("微软雅黑", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134))),
                                 DropDownStyle = ComboBoxStyle.DropDownList,
                                 DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed,
@@ -885,6 +888,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 // recover the row index.
                                 NoScrollComboBox attributeValsCombo = new NoScrollComboBox()
                                 {
+                                    BindingContext = BindingContext,
                                     Font = new System.Drawing.Font("微软雅黑", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134))),
                                     DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed,
                                     FormattingEnabled = true,

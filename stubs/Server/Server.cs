@@ -29,6 +29,11 @@ namespace CatalogueServer
                 ["category/queryByCategoryId"] = QueryByCategoryId,
                 ["product/search"] = Search,
                 ["product/searchScan"] = SearchScan,
+                ["product/detail"] = Detail,
+                ["product/selection"] = Selection,
+                ["product/constraintCheck"] = ConstraintCheck,
+                ["product/selectedRecord"] = SelectedRecord,
+                ["product/goShopping"] = GoShopping,
             };
         }
 
@@ -136,6 +141,119 @@ namespace CatalogueServer
             return product["selection"]?["codePatterLineVOList"] ?? Enumerable.Empty<JToken>();
         }
 
+        /// <summary>
+        /// A refusal: answered as success = false with its code and message.
+        /// </summary>
+        public class Refusal
+        {
+            public int code;
+            public string msg;
+        }
+
+        private JObject Product(JObject body)
+        {
+            string id = (string)body["keyWord"] ?? (string)body["productId"];
+            return Products.FirstOrDefault(p => (string)p["id"] == id);
+        }
+
+        /// <summary>
+        /// The product's page data: name, brand, PDF and attachments as addresses on this server.
+        /// </summary>
+        private object Detail(JObject body)
+        {
+            JObject p = Product(body);
+            if (p == null)
+            {
+                return new Refusal { code = 404, msg = "该产品不存在或已下架" };
+            }
+            return new
+            {
+                productId = p["id"],
+                merchantId = p["merchantId"],
+                name = p["name"],
+                brandName = p["brandName"],
+                externalLink = p["externalLink"],
+                previewPdf = FileUrl(p["previewPdf"]),
+                attachmentList = (p["attachments"] ?? new JArray()).Select(a => new { name = a["name"], url = FileUrl(a["file"]) })
+            };
+        }
+
+        /// <summary>
+        /// The product's selection data. Each attribute's mark is its name and type; the
+        /// single-select values are listed in the order the lines give them.
+        /// </summary>
+        private object Selection(JObject body)
+        {
+            JObject p = Product(body);
+            JToken s = p?["selection"];
+            if (s == null)
+            {
+                return new Refusal { code = 404, msg = "该产品暂无选型数据" };
+            }
+            Func<JToken, JObject> marked = a =>
+            {
+                var copy = (JObject)a.DeepClone();
+                copy["attributeMark"] = (string)a["name"] + "_" + (string)a["type"];
+                return copy;
+            };
+            var attributes = s["productCodeAttributeList"].Select(marked).ToList();
+            var singles = attributes.Where(a => (string)a["type"] == "1").Select(a => (string)a["attributeMark"]).ToList();
+            return new
+            {
+                productCodeAttributeList = attributes,
+                codePatterLineVOList = s["codePatterLineVOList"],
+                happenSingleSelectValList = s["codePatterLineVOList"].SelectMany(l => singles.Select(m => (string)l["values"][m])).Where(v => v != null).Distinct(),
+                additionalList = s["additionalList"].Select(g => new
+                {
+                    codeAdditionalConditionList = g["codeAdditionalConditionList"],
+                    codeAdditionalAttributeList = g["codeAdditionalAttributeList"].Select(marked)
+                }),
+                attributeConstraintList = s["attributeConstraintList"],
+                attributeValueList = s["attributeValueList"]
+            };
+        }
+
+        /// <summary>
+        /// Checks the selected values against each constraint: where the attribute has the
+        /// constraint's value, the target attribute's value may not pass the constraint's maximum.
+        /// </summary>
+        private object ConstraintCheck(JObject body)
+        {
+            var values = (body["valueSelect"] ?? new JArray()).ToDictionary(v => (string)v["attributeId"], v => (string)v["value"]);
+            foreach (JToken c in body["constraintPojoList"] ?? new JArray())
+            {
+                if (values.TryGetValue((string)c["attributeId"], out string value) && value == (string)c["value"]
+                    && values.TryGetValue((string)c["targetAttributeId"], out string target)
+                    && double.TryParse(target, out double number) && number > (double)c["targetMax"])
+                {
+                    return new Refusal { code = 1, msg = (string)c["msg"] };
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Appends a completed selection to selections.log.
+        /// </summary>
+        private object SelectedRecord(JObject body)
+        {
+            lock (folder)
+            {
+                File.AppendAllText(Path.Combine(folder, "selections.log"), body.ToString(Formatting.None) + Environment.NewLine);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The product's external link, with the model number as a query where one is given.
+        /// </summary>
+        private object GoShopping(JObject body)
+        {
+            string link = (string)Product(body)?["externalLink"];
+            string pattern = (string)body["pattern"];
+            return string.IsNullOrEmpty(link) || string.IsNullOrEmpty(pattern) ? link : link + "?model=" + Uri.EscapeDataString(pattern);
+        }
+
         public void Handle(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
@@ -162,7 +280,10 @@ namespace CatalogueServer
             {
                 string text = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 JObject body = string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Parse(text);
-                answer = new { success = true, code = 0, msg = "", data = handler(body) };
+                object data = handler(body);
+                answer = data is Refusal refusal
+                    ? (object)new { success = false, refusal.code, refusal.msg }
+                    : new { success = true, code = 0, msg = "", data };
             }
             Send(context, 200, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer)), "application/json; charset=utf-8");
         }

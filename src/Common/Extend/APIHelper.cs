@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using sw_fa_prod_selector_online.Model;
+using sw_fa_prod_selector_online.Model.APIRes;
+using sw_fa_prod_selector_online.UI.Forms;
 using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.Model.Enumable;
 
@@ -10,9 +15,34 @@ namespace sw_fa_prod_selector_online.Common.Extend
     /// </summary>
     public static class APIHelper
     {
-        public static Task<ResDatas> SearchAsync(SearchReq req, bool isAll)
+        /// <summary>
+        /// Loads the product page of the form being built: the product and its selection data,
+        /// then, on the form's thread, its details and starting values; or the placeholder where
+        /// no such product exists. (The given callers pass false for isAll.)
+        /// </summary>
+        public static async Task<ResDatas> SearchAsync(SearchReq req, bool isAll)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/detail", req);
+            ParameterFilterForm form = ParameterFilterForm.parameterFilterForm;
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/detail", req);
+            ProductInfoRes product = APITools.GetModel<ProductInfoRes>(res);
+            ProductSelectionRes selection = null;
+            if (product != null)
+            {
+                selection = APITools.GetModel<ProductSelectionRes>(await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/selection", req));
+            }
+            form.Invoke(new MethodInvoker(delegate ()
+            {
+                if (selection == null)
+                {
+                    form.SetDefaultImg(true);
+                    return;
+                }
+                form.product = product;
+                Cache.ProductSelectionRes = selection;
+                form.SetProductInfos();
+                form.SetDefaultVal((selection.attributeValueList ?? new List<AttributeValueRes>()).ToList());
+            }));
+            return res;
         }
 
         public static Task<ResDatas> ConstraintCheckAsync(ConstraintCheckReq req)

@@ -12,11 +12,15 @@ namespace sw_fa_prod_selector_online.Model.APIRes
         public IEnumerable<string> happenSingleSelectValList { get; set; }
         public IEnumerable<AdditionalRes> additionalList { get; set; }
         public IEnumerable<AttributeConstraintRes> attributeConstraintList { get; set; }
+        /// <summary>
+        /// The values the page starts with.
+        /// </summary>
+        public IEnumerable<AttributeValueRes> attributeValueList { get; set; }
     }
 
     /// <summary>
-    /// A candidate line: one model code and, per attribute mark, the value or value range it
-    /// allows ("a|b" for alternatives, "min~max" or "min~max~step" for a range).
+    /// A candidate line: one model code and, per attribute mark, the value or values it allows:
+    /// "a|b" for alternatives, "min~max~step;v1;v2" for a range with a step and specific values.
     /// </summary>
     public class CodePatterLineVO
     {
@@ -63,7 +67,7 @@ namespace sw_fa_prod_selector_online.Model.APIRes
         public string attributeId { get; set; }
         public string value { get; set; }
         public string targetAttributeId { get; set; }
-        public string targetValue { get; set; }
+        public double targetMax { get; set; }
         public string msg { get; set; }
     }
 
