@@ -22,7 +22,7 @@ public class ProductPageTests
     /// <summary>
     /// Picks a value in the row's drop-down.
     /// </summary>
-    private static void Pick(Control form, int row, string value)
+    internal static void Pick(Control form, int row, string value)
     {
         var combo = Ui.Descendants(form).OfType<ComboBox>().First(x => x.Name.EndsWith("Combo" + row));
         combo.SelectedItem = value;
@@ -35,7 +35,7 @@ public class ProductPageTests
     /// <summary>
     /// Types a number into the row's range box and presses Enter; answers the messages shown.
     /// </summary>
-    private static List<string> Enter(Control form, int row, string value)
+    internal static List<string> Enter(Control form, int row, string value)
     {
         var box = Ui.Descendants(form).OfType<TextBox>().First(x => x.Name == "rangeTxt" + row);
         box.Text = value;
@@ -49,7 +49,7 @@ public class ProductPageTests
     /// <summary>
     /// P1 with 型号 CDQ2B, 缸径 20 and 行程 30: a complete selection.
     /// </summary>
-    private static ParameterFilterForm Complete()
+    internal static ParameterFilterForm Complete()
     {
         ParameterFilterForm form = Ui.OpenProduct("P1");
         Pick(form, 0, "CDQ2B");

@@ -145,14 +145,24 @@ public static class Ui
     {
         var texts = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 300 };
+        bool done = false;
         timer.Tick += (s, e) =>
         {
+            // Handling a dialog pumps messages; the timer waits until it is done.
+            timer.Stop();
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
             {
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 texts.Add(text != null ? (string)text.GetValue(form) : form.Text);
                 onDialog?.Invoke(form);
-                form.DialogResult = DialogResult.OK;
+                if (form.DialogResult == DialogResult.None)
+                {
+                    form.DialogResult = DialogResult.OK;
+                }
+            }
+            if (!done)
+            {
+                timer.Start();
             }
         };
         timer.Start();
@@ -163,6 +173,7 @@ public static class Ui
         }
         finally
         {
+            done = true;
             timer.Stop();
         }
         return texts;

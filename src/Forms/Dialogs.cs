@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIRes;
 using sw_fa_prod_selector_online.UI.Component;
 
@@ -15,8 +16,53 @@ namespace sw_fa_prod_selector_online.UI.Forms
     {
     }
 
+    /// <summary>
+    /// Sign-in: on success the server's token, user id and login state go into Cache.
+    /// </summary>
     public class Login2 : Form
     {
+        private readonly TextBox accountTxt = new TextBox { Name = "accountTxt", Location = new Point(80, 20), Size = new Size(200, 23) };
+        private readonly TextBox passwordTxt = new TextBox { Name = "passwordTxt", Location = new Point(80, 55), Size = new Size(200, 23), PasswordChar = '*' };
+        private readonly Button loginBtn = new Button { Name = "loginBtn", Text = "登录", Location = new Point(80, 90), Size = new Size(200, 28) };
+        private readonly Label msgLbl = new Label { Name = "msgLbl", Location = new Point(20, 125), Size = new Size(260, 20), ForeColor = Color.Red };
+
+        public Login2()
+        {
+            Text = "登录";
+            StartPosition = FormStartPosition.CenterParent;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ClientSize = new Size(300, 155);
+            Controls.Add(new Label { Text = "账号", Location = new Point(20, 23), AutoSize = true });
+            Controls.Add(new Label { Text = "密码", Location = new Point(20, 58), AutoSize = true });
+            Controls.AddRange(new Control[] { accountTxt, passwordTxt, loginBtn, msgLbl });
+            AcceptButton = loginBtn;
+            loginBtn.Click += loginBtn_Click;
+        }
+
+        private async void loginBtn_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrWhiteSpace(accountTxt.Text) || string.IsNullOrWhiteSpace(passwordTxt.Text))
+            {
+                msgLbl.Text = "请输入账号和密码";
+                return;
+            }
+            loginBtn.Enabled = false;
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "user/login", new { account = accountTxt.Text.Trim(), password = passwordTxt.Text });
+            loginBtn.Enabled = true;
+            var user = APITools.GetModel<Newtonsoft.Json.Linq.JObject>(res);
+            if (user == null)
+            {
+                msgLbl.Text = res.msg;
+                return;
+            }
+            Cache.Token = (string)user["token"];
+            Cache.UserId = (string)user["userId"];
+            Cache.Login = true;
+            DialogResult = DialogResult.OK;
+            Close();
+        }
     }
 
     /// <summary>

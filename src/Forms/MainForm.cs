@@ -78,6 +78,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 form?.Dispose();
                 return null;
             }
+            Show(FormType.InvokeSW);
             foreach (Control old in bottomPanel.Controls)
             {
                 old.Dispose();

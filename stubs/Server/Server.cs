@@ -34,6 +34,12 @@ namespace CatalogueServer
                 ["product/constraintCheck"] = ConstraintCheck,
                 ["product/selectedRecord"] = SelectedRecord,
                 ["product/goShopping"] = GoShopping,
+                ["user/login"] = Login,
+                ["collect/product"] = CollectProduct,
+                ["collect/product/list"] = ProductCollectList,
+                ["collect/model/add"] = ModelCollectAdd,
+                ["collect/model/delete"] = ModelCollectDelete,
+                ["collect/model/list"] = ModelCollectList,
             };
         }
 
@@ -254,6 +260,86 @@ namespace CatalogueServer
             return string.IsNullOrEmpty(link) || string.IsNullOrEmpty(pattern) ? link : link + "?model=" + Uri.EscapeDataString(pattern);
         }
 
+        /// <summary>
+        /// The signed-in users by token; each user's favourite products and models.
+        /// </summary>
+        private readonly Dictionary<string, string> tokens = new Dictionary<string, string>();
+        private readonly Dictionary<string, List<string>> productCollects = new Dictionary<string, List<string>>();
+        private readonly Dictionary<string, List<JObject>> modelCollects = new Dictionary<string, List<JObject>>();
+        /// <summary>
+        /// The user whose token the request being answered carries, or null.
+        /// </summary>
+        private string user;
+        private int nextId;
+        private static readonly string[] open = { "category/", "product/", "user/login" };
+
+        /// <summary>
+        /// A plain stand-in for the sign-in service: a known account with its password gets a new
+        /// token, any other is refused.
+        /// </summary>
+        private object Login(JObject body)
+        {
+            JToken account = data["accounts"].FirstOrDefault(a => (string)a["account"] == (string)body["account"] && (string)a["password"] == (string)body["password"]);
+            if (account == null)
+            {
+                return new Refusal { code = 1, msg = "账号或密码错误" };
+            }
+            string token = Guid.NewGuid().ToString("N");
+            tokens[token] = (string)account["userId"];
+            return new { token, userId = account["userId"] };
+        }
+
+        private List<string> FavouriteProducts(string userId) => productCollects.TryGetValue(userId, out var list) ? list : productCollects[userId] = new List<string>();
+        private List<JObject> FavouriteModels(string userId) => modelCollects.TryGetValue(userId, out var list) ? list : modelCollects[userId] = new List<JObject>();
+
+        /// <summary>
+        /// Adds (status 1) or removes (status 0) a favourite product.
+        /// </summary>
+        private object CollectProduct(JObject body)
+        {
+            string id = (string)body["productId"];
+            List<string> list = FavouriteProducts(user);
+            list.Remove(id);
+            if ((int)body["status"] == 1)
+            {
+                list.Add(id);
+            }
+            return null;
+        }
+
+        private object ProductCollectList(JObject body)
+        {
+            return FavouriteProducts(user).Select(id => new { productId = id });
+        }
+
+        private object ModelCollectAdd(JObject body)
+        {
+            JObject p = Product(body);
+            var entry = new JObject
+            {
+                ["id"] = "M" + (++nextId),
+                ["productId"] = body["productId"],
+                ["productName"] = p?["name"],
+                ["productLogo"] = FileUrl(p?["image"]),
+                ["codeName"] = body["codeName"],
+                ["fullModel"] = body["fullModel"],
+                ["productCodePatternId"] = body["productCodePatternId"],
+                ["createTime"] = DateTime.Now
+            };
+            FavouriteModels(user).Add(entry);
+            return entry;
+        }
+
+        private object ModelCollectDelete(JObject body)
+        {
+            return FavouriteModels(user).RemoveAll(x => (string)x["id"] == (string)body["id"]) > 0 ? null : new Refusal { code = 404, msg = "收藏不存在" };
+        }
+
+        private object ModelCollectList(JObject body)
+        {
+            return FavouriteModels(user);
+        }
+
         public void Handle(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
@@ -280,7 +366,11 @@ namespace CatalogueServer
             {
                 string text = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 JObject body = string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Parse(text);
-                object data = handler(body);
+                string token = context.Request.Headers["token"] ?? "";
+                user = tokens.TryGetValue(token, out string userId) ? userId : null;
+                object data = user == null && !open.Any(route.StartsWith)
+                    ? new Refusal { code = 401, msg = "登录已过期，请重新登录" }
+                    : handler(body);
                 answer = data is Refusal refusal
                     ? (object)new { success = false, refusal.code, refusal.msg }
                     : new { success = true, code = 0, msg = "", data };

@@ -89,16 +89,29 @@ namespace sw_fa_prod_selector_online.Common.Extend
         }
     }
 
+    /// <summary>
+    /// Refreshes the signed-in user's favourites in Cache from the server.
+    /// </summary>
     public static class CollectHelper
     {
-        public static Task<ResDatas> ModelCollectList(string merchantId)
+        public static async Task<ResDatas> ModelCollectList(string merchantId)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/list", new { merchantId });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/list", new { merchantId });
+            if (res.success)
+            {
+                Cache.ModelCollectListRes = APITools.GetModel<List<ModelCollectListRes>>(res);
+            }
+            return res;
         }
 
-        public static Task<ResDatas> ProductCollectList(string merchantId)
+        public static async Task<ResDatas> ProductCollectList(string merchantId)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product/list", new { merchantId });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product/list", new { merchantId });
+            if (res.success)
+            {
+                Cache.productCollectRes = APITools.GetModel<List<ProductCollectRes>>(res);
+            }
+            return res;
         }
     }
 }
