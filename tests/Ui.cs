@@ -139,9 +139,10 @@ public static class Ui
     }
 
     /// <summary>
-    /// Runs the action, closing each message box or dialog it opens; answers their texts.
+    /// Runs the action, closing each message box or dialog it opens, until at least the expected
+    /// number have shown; answers their texts.
     /// </summary>
-    public static List<string> Dialogs(Action action, Action<Form> onDialog = null)
+    public static List<string> Dialogs(Action action, Action<Form> onDialog = null, int expected = 0)
     {
         var texts = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 300 };
@@ -170,6 +171,7 @@ public static class Ui
         {
             action();
             Pump(500);
+            WaitFor(() => texts.Count >= expected, expected + " dialogs");
         }
         finally
         {

@@ -1,5 +1,5 @@
 // Stand-in for the CAD host program, which can't be had here. It plays the host's part and no
-// more: it holds documents (a document is a file path, its title the file name without extension),
+// more: it holds documents (a document is a file path, its title the file name; a title without an extension is a document never saved),
 // answers the plug-in's calls on them, loads the plug-in's add-in class and runs the message loop.
 using System;
 using System.Collections.Generic;
@@ -58,7 +58,7 @@ namespace CadHost
 
         public void CloseDoc(string Name)
         {
-            Documents.RemoveAll(x => x.GetTitle() == Name);
+            Documents.RemoveAll(x => x.GetTitle() == Name || x.Path == Name);
             if (Active != null && !Documents.Contains(Active))
             {
                 Active = Documents.LastOrDefault();
@@ -91,7 +91,7 @@ namespace CadHost
         public string Path { get; }
         public List<string> Components { get; } = new List<string>();
 
-        public string GetTitle() => System.IO.Path.GetFileNameWithoutExtension(Path);
+        public string GetTitle() => System.IO.Path.GetFileName(Path);
 
         public string GetPathName() => Path;
 

@@ -40,6 +40,7 @@ namespace CatalogueServer
                 ["collect/model/add"] = ModelCollectAdd,
                 ["collect/model/delete"] = ModelCollectDelete,
                 ["collect/model/list"] = ModelCollectList,
+                ["builder/param"] = BuilderParam,
             };
         }
 
@@ -271,7 +272,7 @@ namespace CatalogueServer
         /// </summary>
         private string user;
         private int nextId;
-        private static readonly string[] open = { "category/", "product/", "user/login" };
+        private static readonly string[] open = { "category/", "product/", "user/login", "builder/" };
 
         /// <summary>
         /// A plain stand-in for the sign-in service: a known account with its password gets a new
@@ -340,12 +341,82 @@ namespace CatalogueServer
             return FavouriteModels(user);
         }
 
+        /// <summary>
+        /// The request keys built so far; their built files lie in the cache folder.
+        /// </summary>
+        private readonly HashSet<string> built = new HashSet<string>();
+
+        /// <summary>
+        /// The builder service's answer for a model number, as JSON text: the request key (from
+        /// the product and the model number), the product's source model file, the parameters
+        /// read from the model number, and the built file of a key built before. A product with
+        /// no model file answers no data. The first request for a key builds its file.
+        /// </summary>
+        private object BuilderParam(JObject body)
+        {
+            JObject p = Product(body);
+            string pattern = (string)body["pattern"] ?? "";
+            if (p?["model"] == null)
+            {
+                return JsonConvert.SerializeObject(new { code = 0, msg = "", data = (object)null });
+            }
+            string key = BitConverter.ToString(System.Security.Cryptography.MD5.Create()
+                .ComputeHash(Encoding.UTF8.GetBytes((string)p["id"] + "|" + pattern))).Replace("-", "").ToLowerInvariant();
+            Dictionary<string, string> parameters = Parameters(p, pattern);
+            string cached = built.Contains(key) ? Prefix + "cache/" + key + ".STEP" : null;
+            if (cached == null)
+            {
+                Directory.CreateDirectory(Path.Combine(folder, "cache"));
+                File.WriteAllLines(Path.Combine(folder, "cache", key + ".STEP"),
+                    File.ReadAllLines(Path.Combine(folder, "files", (string)p["model"])).Concat(parameters.Select(x => x.Key + "=" + x.Value)));
+                built.Add(key);
+            }
+            return JsonConvert.SerializeObject(new
+            {
+                code = 0,
+                msg = "",
+                data = new
+                {
+                    requestKey = key,
+                    ossUrl = FileUrl(p["model"]),
+                    ossId = "OSS-" + p["id"],
+                    requestType = "STEP",
+                    requestCacheFilePath = cached,
+                    fileName = p["model"],
+                    modelingType = "param",
+                    @params = parameters
+                }
+            });
+        }
+
+        /// <summary>
+        /// The model attributes' values in a model number such as "CJ2B-10-L45": the code name,
+        /// then one segment per attribute by model order, less the name of a prefixed attribute.
+        /// </summary>
+        private static Dictionary<string, string> Parameters(JObject product, string pattern)
+        {
+            var attributes = product["selection"]["productCodeAttributeList"].Where(a => (string)a["isModelAttrbute"] == "1").OrderBy(a => (int)a["modelSort"]).ToList();
+            string code = Lines(product).Select(l => (string)l["codeName"]).Where(c => pattern == c || pattern.StartsWith(c + "-")).OrderByDescending(c => c.Length).FirstOrDefault() ?? "";
+            var result = new Dictionary<string, string> { [(string)attributes[0]["displayName"]] = code };
+            string[] segments = pattern.Length > code.Length ? pattern.Substring(code.Length + 1).Split('-') : new string[0];
+            for (int i = 1; i < attributes.Count && i - 1 < segments.Length; i++)
+            {
+                string segment = segments[i - 1];
+                if ((string)attributes[i]["isWithAttribute"] == "1" && segment.StartsWith((string)attributes[i]["name"]))
+                {
+                    segment = segment.Substring(((string)attributes[i]["name"]).Length);
+                }
+                result[(string)attributes[i]["displayName"]] = segment;
+            }
+            return result;
+        }
+
         public void Handle(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
-            if (path.StartsWith("/files/"))
+            if (path.StartsWith("/files/") || path.StartsWith("/cache/"))
             {
-                string file = Path.Combine(folder, "files", Path.GetFileName(path));
+                string file = Path.Combine(folder, path.Split('/')[1], Path.GetFileName(path));
                 if (File.Exists(file))
                 {
                     Send(context, 200, File.ReadAllBytes(file), "application/octet-stream");

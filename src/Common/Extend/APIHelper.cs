@@ -75,13 +75,21 @@ namespace sw_fa_prod_selector_online.Common.Extend
             return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/delete", new { id });
         }
 
+        /// <summary>
+        /// The builder parameters of a model number: data holds the builder service's answer as
+        /// JSON text.
+        /// </summary>
         public static Task<ResDatas> GetBuilderParam(string productId, string pattern)
         {
             return APICheck.CheckLogAsync(APIConst.BaseUrl + "builder/param", new { productId, pattern });
         }
 
+        /// <summary>
+        /// Saves the file at url to savePath, creating its folder.
+        /// </summary>
         public static async Task DownLoadModelAsync(string url, string savePath)
         {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(savePath)));
             using (var client = new System.Net.WebClient())
             {
                 await client.DownloadFileTaskAsync(url, savePath);

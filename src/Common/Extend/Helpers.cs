@@ -43,7 +43,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
             var result = attributes.Select(a =>
             {
                 var bm = JsonConvert.DeserializeObject<SeProductCodeAttributeBM>(JsonConvert.SerializeObject(a));
-                bm.AttributeValueModel = ValueModel(a, lines, order);
+                bm.AttributeValueModel = ValueModel(a, lines, order, selected.TryGetValue(a.attributeMark, out string chosen) ? chosen : null);
                 bm.CodeAdditionalAttributeRes = additional
                     .Where(g => g.codeAdditionalConditionList.Any(c => c.attributeMark == a.attributeMark))
                     .SelectMany(g => g.codeAdditionalAttributeList).ToList();
@@ -69,7 +69,10 @@ namespace sw_fa_prod_selector_online.Common.Extend
             return allowed.Split('|').Contains(value);
         }
 
-        private static AttributeValueModel ValueModel(ProductCodeAttributeRes attribute, List<CodePatterLineVO> lines, List<string> order)
+        /// <summary>
+        /// What the lines left allow the attribute; a chosen value narrows its own choices to itself.
+        /// </summary>
+        private static AttributeValueModel ValueModel(ProductCodeAttributeRes attribute, List<CodePatterLineVO> lines, List<string> order, string chosen)
         {
             List<string> texts = lines.Select(l => l.values != null && l.values.TryGetValue(attribute.attributeMark, out string v) ? v : null)
                 .Where(v => !string.IsNullOrEmpty(v)).ToList();
@@ -77,7 +80,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
             switch ((AttributeValueType)Convert.ToInt32(attribute.type))
             {
                 case AttributeValueType.下拉单选:
-                    model.SingleSelectVals = texts.SelectMany(t => t.Split('|')).Distinct()
+                    model.SingleSelectVals = texts.SelectMany(t => t.Split('|')).Distinct().Where(v => chosen == null || v == chosen)
                         .OrderBy(v => order.IndexOf(v) < 0 ? int.MaxValue : order.IndexOf(v))
                         .Select(v => new SingleSelectValModel { SingleSelectVal = v }).ToList();
                     break;
@@ -98,7 +101,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
                     }
                     break;
                 default:
-                    model.SingleStrSelectVals = texts.SelectMany(t => t.Split('|')).Distinct().ToList();
+                    model.SingleStrSelectVals = texts.SelectMany(t => t.Split('|')).Distinct().Where(v => chosen == null || v == chosen).ToList();
                     break;
             }
             return model;
