@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swpublished;
 using sw_fa_prod_selector_online.Common.Extend;
@@ -16,6 +17,8 @@ namespace sw_fa_prod_selector_online.UI
             MainForm.sldWorks = (ISldWorks)ThisSW;
             Cache.MerchantId = ConfigHelper.GetConfigString("MerchantId");
             Cache.Language = ConfigHelper.GetConfigString("Language");
+            Cache.Version = typeof(SwAddin).Assembly.GetName().Version.ToString(3);
+            Cache.PublishRecord = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.BaseUrl + "publish/current", new { version = Cache.Version })).Result);
             new MainForm().Show();
             return true;
         }

@@ -14,12 +14,13 @@ using sw_fa_prod_selector_online.UI.Forms;
 [SetUpFixture]
 public class ServerFixture
 {
-    public static HttpListener Listener;
+    public static CatalogueServer.Server Server;
+    public static HttpListener Listener => Server.Listener;
 
     [OneTimeSetUp]
     public void Start()
     {
-        Listener = CatalogueServer.Server.Listen(Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location));
+        Server = CatalogueServer.Server.Listen(Path.GetDirectoryName(typeof(ServerFixture).Assembly.Location));
     }
 
     [OneTimeTearDown]

@@ -12,8 +12,28 @@ using sw_fa_prod_selector_online.UI.Component;
 
 namespace sw_fa_prod_selector_online.UI.Forms
 {
+    /// <summary>
+    /// The disclaimer and a close button.
+    /// </summary>
     public class DisclaimersForm : Form
     {
+        public DisclaimersForm()
+        {
+            Text = "免责声明";
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(420, 260);
+            var closeBtn = new Button { Name = "closeBtn", Text = "关闭", Dock = DockStyle.Bottom, Height = 30 };
+            closeBtn.Click += (s, e) => Close();
+            Controls.Add(new Label
+            {
+                Name = "disclaimerLbl",
+                Dock = DockStyle.Fill,
+                Padding = new Padding(12),
+                Text = "本插件提供的产品数据、型号及三维模型仅供选型参考，实际规格以厂家发布的资料为准。"
+                    + "因使用本插件数据或模型造成的任何直接或间接损失，插件提供方不承担责任。"
+            });
+            Controls.Add(closeBtn);
+        }
     }
 
     /// <summary>

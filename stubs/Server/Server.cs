@@ -19,6 +19,13 @@ namespace CatalogueServer
         private readonly JObject data;
         private readonly Dictionary<string, Func<JObject, object>> routes;
 
+        public HttpListener Listener { get; private set; }
+
+        /// <summary>
+        /// The data the answers are computed from.
+        /// </summary>
+        public JObject Data => data;
+
         public Server(string folder)
         {
             this.folder = folder;
@@ -41,6 +48,8 @@ namespace CatalogueServer
                 ["collect/model/delete"] = ModelCollectDelete,
                 ["collect/model/list"] = ModelCollectList,
                 ["builder/param"] = BuilderParam,
+                ["publish/current"] = CurrentRelease,
+                ["publish/latest"] = LatestRelease,
             };
         }
 
@@ -272,7 +281,7 @@ namespace CatalogueServer
         /// </summary>
         private string user;
         private int nextId;
-        private static readonly string[] open = { "category/", "product/", "user/login", "builder/" };
+        private static readonly string[] open = { "category/", "product/", "user/login", "builder/", "publish/" };
 
         /// <summary>
         /// A plain stand-in for the sign-in service: a known account with its password gets a new
@@ -411,6 +420,24 @@ namespace CatalogueServer
             return result;
         }
 
+        private IEnumerable<JToken> Releases => data["publishRecords"].Where(r => (bool)r["released"]);
+
+        /// <summary>
+        /// The publish record of the version asked for, or no data.
+        /// </summary>
+        private object CurrentRelease(JObject body)
+        {
+            return Releases.FirstOrDefault(r => (string)r["version"] == (string)body["version"]);
+        }
+
+        /// <summary>
+        /// The newest released publish record.
+        /// </summary>
+        private object LatestRelease(JObject body)
+        {
+            return Releases.OrderByDescending(r => new Version((string)r["version"])).FirstOrDefault();
+        }
+
         public void Handle(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
@@ -461,10 +488,10 @@ namespace CatalogueServer
         /// <summary>
         /// Starts answering on Prefix from a background thread, with the data in folder.
         /// </summary>
-        public static HttpListener Listen(string folder)
+        public static Server Listen(string folder)
         {
             var server = new Server(folder);
-            var listener = new HttpListener();
+            var listener = server.Listener = new HttpListener();
             listener.Prefixes.Add(Prefix);
             listener.Start();
             new System.Threading.Thread(() =>
@@ -491,7 +518,7 @@ namespace CatalogueServer
                     }
                 }
             }) { IsBackground = true }.Start();
-            return listener;
+            return server;
         }
 
         public static void Main(string[] args)

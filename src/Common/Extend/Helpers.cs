@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using sw_fa_prod_selector_online.Model.APIRes;
@@ -12,9 +13,27 @@ namespace sw_fa_prod_selector_online.Common.Extend
 {
     public static class CheckUpdate
     {
+        /// <summary>
+        /// Where the server's latest publish record is newer than this version, tells the user and
+        /// opens its download address, answering true; else false.
+        /// </summary>
         public static bool GetUpdate()
         {
-            return false;
+            PublishRecord latest = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.BaseUrl + "publish/latest", "{}")).Result);
+            if (latest == null || !Version.TryParse(latest.Version, out Version newest) || !Version.TryParse(Cache.Version, out Version current) || newest <= current)
+            {
+                return false;
+            }
+            MessageBox.Show("发现新版本 v" + latest.Version + "，即将打开下载地址。", "版本更新");
+            try
+            {
+                System.Diagnostics.Process.Start(latest.DownloadUrl);
+            }
+            catch (Exception ex)
+            {
+                LogHelper.WriteLog(nameof(CheckUpdate), "打开下载地址：" + latest.DownloadUrl, ex);
+            }
+            return true;
         }
     }
 
