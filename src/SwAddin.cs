@@ -18,7 +18,7 @@ namespace sw_fa_prod_selector_online.UI
             Cache.MerchantId = ConfigHelper.GetConfigString("MerchantId");
             Cache.Language = ConfigHelper.GetConfigString("Language");
             Cache.Version = typeof(SwAddin).Assembly.GetName().Version.ToString(3);
-            Cache.PublishRecord = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.BaseUrl + "publish/current", new { version = Cache.Version })).Result);
+            Cache.PublishRecord = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.CurrentPublishRecord, new { version = Cache.Version })).Result);
             new MainForm().Show();
             return true;
         }

@@ -9,13 +9,13 @@ namespace sw_fa_prod_selector_online.BLL
     {
         public async Task<(string resJsonStr, string total)> SearchProductInfo(string searchTxt, int page, int pageSize, long stamp, string userId)
         {
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/search", new { keyWord = searchTxt, pageNumber = page, pageSize, stamp, userId });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.SearchProduct, new { keyWord = searchTxt, pageNumber = page, pageSize, stamp, userId });
             return Read(res);
         }
 
         public async Task<(string resJsonStr, string total)> SearchScanProductInfo(string json)
         {
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/searchScan", json);
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.SearchScanProduct, json);
             return Read(res);
         }
 

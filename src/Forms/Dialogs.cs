@@ -69,7 +69,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 return;
             }
             loginBtn.Enabled = false;
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "user/login", new { account = accountTxt.Text.Trim(), password = passwordTxt.Text });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.Login, new { account = accountTxt.Text.Trim(), password = passwordTxt.Text });
             loginBtn.Enabled = true;
             var user = APITools.GetModel<Newtonsoft.Json.Linq.JObject>(res);
             if (user == null)

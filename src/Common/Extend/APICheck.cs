@@ -82,5 +82,21 @@ namespace sw_fa_prod_selector_online.Common.Extend
         public static string BaseUrl => $"http://{ConfigHelper.GetConfigString("APIUrl")}:8086/single-page/";
         public static string FindAllCategory => BaseUrl + "category/findAll";
         public static string GetAllProductInfoByCategoryId => BaseUrl + "category/queryByCategoryId";
+        public static string BuilderParam => BaseUrl + "builder/param";
+        public static string ModelCollectAdd => BaseUrl + "collect/model/add";
+        public static string ModelCollectDelete => BaseUrl + "collect/model/delete";
+        public static string ModelCollectList => BaseUrl + "collect/model/list";
+        public static string ProductCollect => BaseUrl + "collect/product";
+        public static string ProductCollectList => BaseUrl + "collect/product/list";
+        public static string ConstraintCheck => BaseUrl + "product/constraintCheck";
+        public static string ProductDetail => BaseUrl + "product/detail";
+        public static string GoShopping => BaseUrl + "product/goShopping";
+        public static string SearchProduct => BaseUrl + "product/search";
+        public static string SearchScanProduct => BaseUrl + "product/searchScan";
+        public static string CountSelectedRecord => BaseUrl + "product/selectedRecord";
+        public static string ProductSelection => BaseUrl + "product/selection";
+        public static string CurrentPublishRecord => BaseUrl + "publish/current";
+        public static string LatestPublishRecord => BaseUrl + "publish/latest";
+        public static string Login => BaseUrl + "user/login";
     }
 }

@@ -23,12 +23,12 @@ namespace sw_fa_prod_selector_online.Common.Extend
         public static async Task<ResDatas> SearchAsync(SearchReq req, bool isAll)
         {
             ParameterFilterForm form = ParameterFilterForm.parameterFilterForm;
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/detail", req);
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.ProductDetail, req);
             ProductInfoRes product = APITools.GetModel<ProductInfoRes>(res);
             ProductSelectionRes selection = null;
             if (product != null)
             {
-                selection = APITools.GetModel<ProductSelectionRes>(await APICheck.CheckLogAsync(APIConst.BaseUrl + "product/selection", req));
+                selection = APITools.GetModel<ProductSelectionRes>(await APICheck.CheckLogAsync(APIConst.ProductSelection, req));
             }
             form.Invoke(new MethodInvoker(delegate ()
             {
@@ -47,32 +47,32 @@ namespace sw_fa_prod_selector_online.Common.Extend
 
         public static Task<ResDatas> ConstraintCheckAsync(ConstraintCheckReq req)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/constraintCheck", req);
+            return APICheck.CheckLogAsync(APIConst.ConstraintCheck, req);
         }
 
         public static Task<ResDatas> CountSelectedRecordAsync(string merchantId, string pattern, string productId, string modelPattern, string attrValsJson, string publishRecordId, string codeName)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/selectedRecord", new { merchantId, pattern, productId, modelPattern, attrValsJson, publishRecordId, codeName });
+            return APICheck.CheckLogAsync(APIConst.CountSelectedRecord, new { merchantId, pattern, productId, modelPattern, attrValsJson, publishRecordId, codeName });
         }
 
         public static Task<ResDatas> GoShoppingAsync(GoShoppingReq req)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "product/goShopping", req);
+            return APICheck.CheckLogAsync(APIConst.GoShopping, req);
         }
 
         public static Task<ResDatas> CollectAsync(CollectStatus status, string productId)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product", new { productId, status = (int)status });
+            return APICheck.CheckLogAsync(APIConst.ProductCollect, new { productId, status = (int)status });
         }
 
         public static Task<ResDatas> ModelCollectAsync(string productId, string codeName, string pattern, string productCodePatternId)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/add", new { productId, codeName, fullModel = pattern, productCodePatternId });
+            return APICheck.CheckLogAsync(APIConst.ModelCollectAdd, new { productId, codeName, fullModel = pattern, productCodePatternId });
         }
 
         public static Task<ResDatas> ModelCollectDeleteAsync(string id)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/delete", new { id });
+            return APICheck.CheckLogAsync(APIConst.ModelCollectDelete, new { id });
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
         /// </summary>
         public static Task<ResDatas> GetBuilderParam(string productId, string pattern)
         {
-            return APICheck.CheckLogAsync(APIConst.BaseUrl + "builder/param", new { productId, pattern });
+            return APICheck.CheckLogAsync(APIConst.BuilderParam, new { productId, pattern });
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
     {
         public static async Task<ResDatas> ModelCollectList(string merchantId)
         {
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/model/list", new { merchantId });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.ModelCollectList, new { merchantId });
             if (res.success)
             {
                 Cache.ModelCollectListRes = APITools.GetModel<List<ModelCollectListRes>>(res);
@@ -114,7 +114,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
 
         public static async Task<ResDatas> ProductCollectList(string merchantId)
         {
-            ResDatas res = await APICheck.CheckLogAsync(APIConst.BaseUrl + "collect/product/list", new { merchantId });
+            ResDatas res = await APICheck.CheckLogAsync(APIConst.ProductCollectList, new { merchantId });
             if (res.success)
             {
                 Cache.productCollectRes = APITools.GetModel<List<ProductCollectRes>>(res);

@@ -19,7 +19,7 @@ namespace sw_fa_prod_selector_online.Common.Extend
         /// </summary>
         public static bool GetUpdate()
         {
-            PublishRecord latest = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.BaseUrl + "publish/latest", "{}")).Result);
+            PublishRecord latest = APITools.GetModel<PublishRecord>(Task.Run(() => APICheck.CheckLogAsync(APIConst.LatestPublishRecord, "{}")).Result);
             if (latest == null || !Version.TryParse(latest.Version, out Version newest) || !Version.TryParse(Cache.Version, out Version current) || newest <= current)
             {
                 return false;
