@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -95,12 +94,12 @@ public class CadTests
         Assert.That(File.ReadAllLines(assembly)[2].Replace('\\', '/'), Is.EqualTo("component=" + part.Replace("(1)", "(2)")));
     }
 
-    [Test]
-    public void SaveAs_WritesTheStepFileWhereTheUserChose()
+    /// <summary>
+    /// Clicks 保存 and saves as the target; answers the last message.
+    /// </summary>
+    private static string SaveAs(ParameterFilterForm form, string target)
     {
-        ParameterFilterForm form = Select("45");
-        string target = Path.Combine(work, "导出.STEP");
-        List<string> texts = Ui.Dialogs(() => Ui.Click(Ui.Find<Control>(form, "saveASBtn")), dialog =>
+        return Ui.Dialogs(() => Ui.Click(Ui.Find<Control>(form, "saveASBtn")), dialog =>
         {
             ComboBox name = Ui.Descendants(dialog).OfType<ComboBox>().FirstOrDefault(x => x.DropDownStyle == ComboBoxStyle.DropDown);
             if (name != null)
@@ -108,9 +107,26 @@ public class CadTests
                 name.Text = target;
                 Ui.Click(Ui.Descendants(dialog).OfType<Button>().First(x => x.Text == "Save" || x.Text == "保存"));
             }
-        }, 2);
-        Assert.That(texts.Last(), Is.EqualTo("保存成功！"));
+        }, 2).Last();
+    }
+
+    [Test]
+    public void SaveAs_WritesTheBuiltModelThenTheServersCachedOne()
+    {
+        ParameterFilterForm form = Select("45");
+        string target = Path.Combine(work, "导出.STEP");
+        Assert.That(SaveAs(form, target), Is.EqualTo("保存成功！"));
         Assert.That(File.ReadAllLines(target), Does.Contain("行程=45"));
+
+        // The server has built this model number now and answers its cached file, which is opened
+        // over the active assembly before the save.
+        string assembly = Path.Combine(work, "总装.SLDASM");
+        File.WriteAllText(assembly, "assembly 总装\ncomponent=x.sldprt\n");
+        Ui.Host.Open(assembly);
+        target = Path.Combine(work, "缓存.STEP");
+        Assert.That(SaveAs(form, target), Is.EqualTo("保存成功！"));
+        Assert.That(Path.GetDirectoryName(ActivePath()), Is.EqualTo(Path.Combine(Program, "BuSTEPModel")));
+        Assert.That(File.ReadAllLines(target), Does.Contain("行程=45").And.Not.Contain("component=x.sldprt"));
     }
 
     [Test]

@@ -2283,6 +2283,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     MessageBoxMidle.Show(this, "保存失败！", "提示");
                     return;
                 }
+                // An empty file name means the server's cached model is not opened yet; it is
+                // opened as preview does, so that it is the active document saved below.
+                if (string.IsNullOrWhiteSpace(fileTitle))
+                {
+                    MainForm.sldWorks.NewDocument(path, 0, 0, 0);
+                }
 
                 // The default file name in the dialog is the model file's name without its
                 // extension.
@@ -2305,9 +2311,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                     try
                     {
-                        // The active document is saved. When isOpen is true, a newly built model
-                        // was opened and made active by RunBuild. A return of 0 is read as
-                        // success.
+                        // The active document is saved: the model that RunBuild or the open above
+                        // made active. A return of 0 is read as success.
                         int val = tempModel.SaveAs3(saveFileDialog.FileName, 0, 0);
                         if (val == 0)
                         {

@@ -146,6 +146,15 @@ namespace CadHost
             {
                 docs.DataSource = host.Documents.Select(x => (x == host.Active ? "* " : "  ") + x.Path).ToList();
             };
+            // A double-click on a document makes it the active one, as switching windows does.
+            docs.MouseDoubleClick += (s, e) =>
+            {
+                int index = docs.IndexFromPoint(e.Location);
+                if (index >= 0 && index < host.Documents.Count)
+                {
+                    host.Open(host.Documents[index].Path);
+                }
+            };
             var addin = new SwAddin();
             addin.ConnectToSW(host, 0);
             window.FormClosed += (s, e) => addin.DisconnectFromSW();
