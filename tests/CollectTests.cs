@@ -154,20 +154,30 @@ public class CollectTests
     }
 
     [Test]
-    public void ClickingASavedModel_OpensItsProductWithTheModelSelected()
+    public void ClickingASavedModel_OpensItsProductWithThatModelSelected()
     {
         SignIn(Ui.Find<Button>(MainForm.mainForm, "collectBtn"));
         Save("P3", "CJ2B", "CJ2B-10-L45");
+        Save("P3", "CJ2B", "CJ2B-16-L30");
+        // Two saved models of one product: each entry opens its own model number.
         ModelCollectionForm page = OpenFavourites();
-        Ui.Click(Ui.Descendants(page).OfType<OnlineImgPictureBox>().Single(x => x.Name == "P3"));
+        Ui.Click(Entry(page, "CJ2B-16-L30").OfType<OnlineImgPictureBox>().Single());
         var form = (ParameterFilterForm)Ui.Bottom();
-        Ui.WaitFor(() => Ui.Find<Label>(form, "patternLbl").Text == "CJ2B-10-L45", "the saved model number");
+        Ui.WaitFor(() => Ui.Find<Label>(form, "patternLbl").Text == "CJ2B-16-L30", "the saved model number");
         Assert.That(Ui.Find<Panel>(MainForm.mainForm, "bottomPanel").Visible, Is.True);
 
         page = OpenFavourites();
-        Ui.Click(Ui.Descendants(page).OfType<Label>().Single(x => x.Name == "P3"));
+        Ui.Click(Entry(page, "CJ2B-10-L45").OfType<Label>().Single(x => x.Name == "P3"));
         form = (ParameterFilterForm)Ui.Bottom();
         Ui.WaitFor(() => Ui.Find<Label>(form, "patternLbl").Text == "CJ2B-10-L45", "the saved model number");
+    }
+
+    /// <summary>
+    /// The controls of the listed entry that shows the model number.
+    /// </summary>
+    private static IEnumerable<Control> Entry(ModelCollectionForm page, string model)
+    {
+        return Ui.Descendants(Ui.Descendants(page).First(x => x.Name == "boxPanel1" && Ui.Shows(x, "型号：" + model)));
     }
 
     [Test]

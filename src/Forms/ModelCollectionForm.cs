@@ -190,9 +190,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         productPic.TabIndex = 0;
                         productPic.TabStop = false;
                         productPic.Location = new System.Drawing.Point(1, 1);
-                        // productId is carried in Name. The click handlers look the cache entry up
-                        // by it and pass it on as the product key.
+                        // productId is carried in Name and the entry's id in Tag. The click
+                        // handlers look the cache entry up by its id and pass Name on as the
+                        // product key.
                         productPic.Name = coll.productId;
+                        productPic.Tag = coll.id;
                         productPic.BackgroundImageLayout = ImageLayout.Zoom;
                         productPic.Cursor = Cursors.Hand;
                         productPic.Click += pictureBox1_Click;
@@ -204,6 +206,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         nameLbl.Size = new System.Drawing.Size(41, 12);
                         nameLbl.TabIndex = 0;
                         nameLbl.Name = coll.productId;
+                        nameLbl.Tag = coll.id;
                         nameLbl.Text = coll.productName;
                         nameLbl.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
                         nameLbl.Cursor = Cursors.Hand;
@@ -243,10 +246,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             var pic = (Label)sender;
             SearchData searchData = null;
-            // The first cached entry with this productId is used. searchData stays null when there
-            // is no match or codeName is blank, and the detail view still opens with only the
-            // product id.
-            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.productId == pic.Name));
+            // The cached entry clicked is used. searchData stays null when there is no match or
+            // codeName is blank, and the detail view still opens with only the product id.
+            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.id == (string)pic.Tag));
             if (coll != null)
             {
                 if (!String.IsNullOrWhiteSpace(coll.codeName))
@@ -265,7 +267,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             var pic = (PictureBox)sender;
             SearchData searchData = null;
-            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.productId == pic.Name));
+            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.id == (string)pic.Tag));
             if (coll != null)
             {
                 if (!String.IsNullOrWhiteSpace(coll.codeName))
