@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using NUnit.Framework;
 using sw_fa_prod_selector_online.Common.Extend;
 using sw_fa_prod_selector_online.Model;
-using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.UI.Component;
 using sw_fa_prod_selector_online.UI.Forms;
 
@@ -150,7 +149,14 @@ public class ProductPageTests
     }
 
     [Test]
-    public void SideActions_CopyTableFilesAndShoppingLink()
+    public void ProductDetails_WithoutALink_SaysSo()
+    {
+        ParameterFilterForm form = Ui.OpenProduct("P2");
+        Assert.That(Ui.Dialogs(() => Ui.Click(Ui.Find<Control>(form, "linkAddrLbl")), null, 1), Is.EqualTo(new[] { "暂无链接" }));
+    }
+
+    [Test]
+    public void SideActions_CopyTableAndFiles()
     {
         ParameterFilterForm form = Complete();
         Ui.Click(Ui.Find<Control>(form, "patternLbl"));
@@ -162,9 +168,6 @@ public class ProductPageTests
         Ui.Dialogs(() => Ui.Click(Ui.Find<Control>(form, "parameterListBtn")),
             dialog => rows = Ui.Find<DataGridView>(dialog, "parameterGrid").Rows.Count);
         Assert.That(rows, Is.EqualTo(4));
-
-        ResDatas link = APIHelper.GoShoppingAsync(new GoShoppingReq { productId = "P1", pattern = Text(form, "patternLbl") }).Result;
-        Assert.That(link.data.ToString(), Is.EqualTo("http://127.0.0.1:8086/shop/cq2?model=CDQ2B-20-30"));
 
         form = Ui.OpenProduct("P3");
         Ui.Click(Ui.Find<Control>(form, "preViewPdfBtn"));

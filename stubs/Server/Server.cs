@@ -261,11 +261,12 @@ namespace CatalogueServer
         }
 
         /// <summary>
-        /// The product's external link, with the model number as a query where one is given.
+        /// The product's external link, with the model number as a query where one is given; an
+        /// empty string where the product has none.
         /// </summary>
         private object GoShopping(JObject body)
         {
-            string link = (string)Product(body)?["externalLink"];
+            string link = (string)Product(body)?["externalLink"] ?? "";
             string pattern = (string)body["pattern"];
             return string.IsNullOrEmpty(link) || string.IsNullOrEmpty(pattern) ? link : link + "?model=" + Uri.EscapeDataString(pattern);
         }
