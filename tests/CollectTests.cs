@@ -115,14 +115,18 @@ public class CollectTests
         Save("P1", "CQ2B", "CQ2B-12-10");
         Save("P3", "CJ2B", "CJ2B-10-L45");
         page.GetDate();
-        Assert.That(Ui.Descendants(page).Where(x => x.Name == "patternLbl").Select(x => x.Text), Is.EqualTo(new[] { "型号：CJ2B-10-L45", "型号：CQ2B-12-10" }));
+        // Newest at the top.
+        Assert.That(Ui.Descendants(page).Where(x => x.Name == "boxPanel1").OrderBy(x => x.Top).Select(x => Ui.Find<Label>(x, "patternLbl").Text), Is.EqualTo(new[] { "型号：CJ2B-10-L45", "型号：CQ2B-12-10" }));
         Assert.That(Ui.Find<Label>(page, "totalLbl").Text, Is.EqualTo("共2个"));
+        var shown = Ui.Find<Label>(page, "patternLbl");
 
         for (int i = 0; i < 19; i++)
         {
             Save("P1", "CQ2B", "CQ2B-16-" + (5 * i + 5));
         }
         page.GetDate();
+        Ui.Pump();
+        Assert.That(shown.IsDisposed, Is.True);
         var paging = Ui.Find<Paging>(page, "paging1");
         Assert.That(paging.PageCount, Is.EqualTo(2));
         Ui.Click(Ui.Find<Button>(paging, "nextPageBtn"));
@@ -151,6 +155,12 @@ public class CollectTests
         Assert.That(Saved().Any(x => x.id == oldest), Is.False);
         Assert.That(paging.CurrentPage, Is.EqualTo(1));
         Assert.That(Ui.Descendants(page).Count(x => x.Name == "patternLbl"), Is.EqualTo(20));
+
+        // An entry already gone from the server: the refusal is shown.
+        string gone = Saved().First().id;
+        Assert.That(APIHelper.ModelCollectDeleteAsync(gone).Result.success, Is.True);
+        delete = Ui.Descendants(page).OfType<PictureBox>().Single(x => x.Name == gone);
+        Assert.That(Ui.Dialogs(() => Ui.Click(delete), null, 2), Is.EqualTo(new[] { "确定要删除此型号收藏吗？", "收藏不存在" }));
     }
 
     [Test]

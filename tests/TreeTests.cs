@@ -40,7 +40,9 @@ public class TreeTests
         tree.SelectedNode = Ui.Node(tree, "传动部件");
         Assert.That(Ui.Tiles(bm).Length, Is.EqualTo(20));
         Assert.That(paging.PageCount, Is.EqualTo(2));
+        var shown = Ui.Find<Panel>(bm, "panel201");
         Ui.Click(Ui.Find<Button>(paging, "nextPageBtn"));
+        Assert.That(shown.IsDisposed, Is.True);
         Assert.That(Ui.Tiles(bm), Is.EqualTo(new[] { "221", "222", "223", "224", "225" }));
         // A larger page size on page 2 falls back to the one page there is.
         Ui.Find<ComboBox>(paging, "pageSizeCom").SelectedItem = "50";
@@ -65,9 +67,24 @@ public class TreeTests
         Assert.That(((ParameterFilterForm)Ui.Bottom()).productId, Is.EqualTo("P1"));
 
         Ui.Click(Ui.Find<Button>(MainForm.mainForm, "backBtn"));
-        Assert.That(Ui.Bottom(), Is.TypeOf<BottomOfMainForm>());
-        Assert.That(Ui.Tiles(Ui.Bottom()), Is.EqualTo(new[] { "P1", "P2" }));
-        Assert.That(Ui.Find<TreeView>(Ui.Bottom(), "menuTree").SelectedNode.Text, Is.EqualTo("薄型气缸"));
+        bm = Ui.Bottom();
+        Assert.That(bm, Is.TypeOf<BottomOfMainForm>());
+        Assert.That(Ui.Tiles(bm), Is.EqualTo(new[] { "P1", "P2" }));
+        tree = Ui.Find<TreeView>(bm, "menuTree");
+        Assert.That(tree.SelectedNode.Text, Is.EqualTo("薄型气缸"));
+        // A cut caption still gives the crumb the full name.
+        Ui.Click(Ui.Find<AimTextbox>(bm, "P1Txt"));
+        Assert.That(GlobalNavigationBar.NavigationBars.Last().Name, Is.EqualTo("薄型气缸 CQ2"));
+        Ui.Click(Ui.Find<Button>(MainForm.mainForm, "backBtn"));
+
+        // A shallower node drops the deeper crumbs, so paging stays on it.
+        bm = Ui.Bottom();
+        tree = Ui.Find<TreeView>(bm, "menuTree");
+        tree.SelectedNode = Ui.Node(tree, "电磁阀");
+        Assert.That(GlobalNavigationBar.NavigationBars.Select(x => x.Id), Is.EqualTo(new[] { "1", "12" }));
+        Ui.Find<ComboBox>(Ui.Find<Paging>(bm, "paging1"), "pageSizeCom").SelectedItem = "30";
+        Ui.Pump();
+        Assert.That(Ui.Tiles(bm), Is.EqualTo(new[] { "P5" }));
     }
 
     [Test]
@@ -99,10 +116,29 @@ public class TreeTests
         Ui.WaitFor(() => Ui.Tiles(back).Length == 3, "the category it came from");
         Assert.That(Ui.Tiles(back), Is.EquivalentTo(new[] { "111", "112", "P4" }));
 
+        var shown = Ui.Find<Panel>(back, "panel111");
         Ui.Click(Ui.Find<OnlineImgPictureBox>(back, "111"));
         Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "1111" }), "the category tile's children");
+        Assert.That(shown.IsDisposed, Is.True);
         Ui.Click(Ui.Find<AimTextbox>(back, "1111Txt"));
         Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "P1", "P2" }), "products only");
+
+        // A cut caption still gives the crumb the full name.
+        Ui.Click(Ui.Find<AimTextbox>(back, "P1Txt"));
+        Assert.That(GlobalNavigationBar.NavigationBars.Last().Name, Is.EqualTo("薄型气缸 CQ2"));
+
+        // From a level-2 node to another level-1 node, the deeper crumb goes, and back returns there.
+        Ui.Click(Ui.Find<Button>(main, "backBtn"));
+        back = Ui.Bottom();
+        tree = Ui.Find<TreeView>(back, "menuTree");
+        tree.SelectedNode = Ui.Node(tree, "标准气缸");
+        Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "1111" }), "标准气缸's children");
+        tree.SelectedNode = Ui.Node(tree, "电磁阀");
+        Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "P5" }), "电磁阀's products");
+        Ui.Click(Ui.Find<AimTextbox>(back, "P5Txt"));
+        Ui.Click(Ui.Find<Button>(main, "backBtn"));
+        back = Ui.Bottom();
+        Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "P5" }), "电磁阀 again");
     }
 
     [Test]

@@ -109,8 +109,8 @@ namespace sw_fa_prod_selector_online.UI.Component
                 {
                     _totalCount = 0;
                 }
-                // Page count is only recomputed here, so a PageSize change takes effect once
-                // TotalCount is set again.
+                // Page count is recomputed here and in Bind, so a PageSize change takes effect
+                // once TotalCount is set again or a page is bound.
                 CalculatePageCount();
             }
         }
@@ -157,17 +157,17 @@ namespace sw_fa_prod_selector_online.UI.Component
         /// </summary>
         public void Bind()
         {
-            if (EventPaging != null)
-            {
-                // Raised before the clamp below, so the handler sees CurrentPage as the click left
-                // it, possibly past the last page. The clamp then uses PageCount as it stands
-                // after the handler returns.
-                EventPaging(new EventArgs());
-            }
+            // The page count follows the page size now chosen, and the clamp runs before the
+            // handler, so the handler never loads a page past the last one.
+            CalculatePageCount();
             if (CurrentPage > PageCount)
             {
                 // With PageCount 0 this asks for page 0, which the setter turns into 1.
                 CurrentPage = PageCount;
+            }
+            if (EventPaging != null)
+            {
+                EventPaging(new EventArgs());
             }
             SetBtn();
         }

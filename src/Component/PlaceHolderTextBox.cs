@@ -40,7 +40,12 @@ namespace sw_fa_prod_selector_online.UI.Component
                 var isEmptyOrEqualsPlaceHolderText = string.IsNullOrWhiteSpace(this.Text) || this.Text == PlaceHolderText;
                 Text= isEmptyOrEqualsPlaceHolderText ? "" : Text;
                 this.ForeColor = SystemColors.WindowText;
-                this.Font = new Font(this.Font, FontStyle.Regular);
+                // A font is made only where the style differs, so none is left behind on every
+                // Enter or focus change.
+                if (this.Font.Style != FontStyle.Regular)
+                {
+                    this.Font = new Font(this.Font, FontStyle.Regular);
+                }
             }
         }
         private void SetPlaceholder(object sender, EventArgs e)
@@ -55,7 +60,10 @@ namespace sw_fa_prod_selector_online.UI.Component
             {
                 this.Text = PlaceHolderText;
                 this.ForeColor = Color.Gray;
-                this.Font = new Font(this.Font, FontStyle.Regular);
+                if (this.Font.Style != FontStyle.Regular)
+                {
+                    this.Font = new Font(this.Font, FontStyle.Regular);
+                }
             }
         }
 
@@ -73,7 +81,10 @@ namespace sw_fa_prod_selector_online.UI.Component
                 var isEmptyOrEqualsPlaceHolderText = string.IsNullOrWhiteSpace(Text) || Text == PlaceHolderText;
                 Text = isEmptyOrEqualsPlaceHolderText ? "" : Text;
                 this.ForeColor = SystemColors.WindowText;
-                this.Font = new Font(this.Font, FontStyle.Regular);
+                if (this.Font.Style != FontStyle.Regular)
+                {
+                    this.Font = new Font(this.Font, FontStyle.Regular);
+                }
             }
         }
         #region Designer Code

@@ -63,8 +63,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
 		private void label5_Click(object sender, EventArgs e)
 		{
-			DisclaimersForm disclaimersForm = new DisclaimersForm();
-			disclaimersForm.ShowDialog();
+			using (DisclaimersForm disclaimersForm = new DisclaimersForm())
+			{
+				disclaimersForm.ShowDialog();
+			}
 		}
 
 		private void label6_Click(object sender, EventArgs e)
@@ -102,8 +104,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
 			if (!CheckUpdate.GetUpdate())
 			{
 				// The TopMost owner keeps the message box above other windows.
-				Form form = new Form { TopMost = true, StartPosition = FormStartPosition.CenterParent };
-				MessageBox.Show(form, "当前已是最新版本!");
+				using (Form form = new Form { TopMost = true, StartPosition = FormStartPosition.CenterParent })
+				{
+					MessageBox.Show(form, "当前已是最新版本!");
+				}
 			}
 		}
 

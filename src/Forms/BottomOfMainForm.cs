@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using sw_fa_prod_selector_online.BLL;
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Common.Extends;
 using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIRes;
 using sw_fa_prod_selector_online.Model.Enumable;
@@ -234,8 +235,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
 
             // Breadcrumb entries are keyed by tree level (Sort == Level). Picking a node
-            // overwrites the entry at its level in place. Entries for deeper levels are left in
-            // the list.
+            // overwrites the entry at its level in place and drops the entries of deeper levels,
+            // which belong to the branch left.
+            GlobalNavigationBar.NavigationBars.RemoveAll(x => x.Sort > e.Node.Level);
             var node = GlobalNavigationBar.NavigationBars.FirstOrDefault(x => x.Sort == e.Node.Level);
             if (node == null)
             {
@@ -276,8 +278,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 }
                 else
                 {
-                    // On a collapsed node with children, Expand raises AfterExpand, which
-                    // re-enters this handler for the same node.
+                    // On a collapsed node with children, Expand raises AfterExpand, which leaves
+                    // the selected node to this handler.
                     item.Expand();
                     item.ForeColor = Color.White;
                     item.BackColor = Color.FromArgb(0,120,215);
@@ -344,8 +346,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
         private void menuTree_AfterExpand(object sender, TreeViewEventArgs e)
         {
             // Expanding a node, including through its glyph, is handled exactly like selecting it.
-            // The grid, breadcrumb and paging are all rebuilt for the expanded node.
-            menuTree_AfterSelect(sender, e);
+            // The grid, breadcrumb and paging are all rebuilt for the expanded node. The selected
+            // node is skipped: its own AfterSelect, whose Expand raised this, builds it.
+            if (e.Node != menuTree.SelectedNode)
+            {
+                menuTree_AfterSelect(sender, e);
+            }
         }
 
         private void paging1_EventPaging(EventArgs e)
@@ -400,7 +406,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
         public void LoadProductForTable(List<ProductRes> products)
         {
-            productPanel.Controls.Clear();
+            productPanel.Controls.ClearAndDispose();
             if (products.Count > 0)
             {
                 // The whole grid is built off-screen and attached in one step, so layout runs
@@ -455,7 +461,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     }
                     // On an exception the half-built grid is never attached, and productPanel
                     // stays empty.
-                    productPanel.Controls.Clear();
+                    productPanel.Controls.ClearAndDispose();
                     productPanel.Controls.Add(allPanel);
                 }
                 catch (Exception ex)
@@ -519,13 +525,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             AimTextbox textBox = (AimTextbox)sender;
             // Tile captions are named id + "Txt", and dropping the last 3 characters gives back
-            // the id. For example, "A12Txt" becomes "A12". The breadcrumb name comes from the
-            // caption, so it may be the truncated text.
+            // the id. For example, "A12Txt" becomes "A12". The breadcrumb name is the full name
+            // kept in the caption's tooltip, not the cut caption.
             var id = textBox.Name.Substring(0, textBox.Name.Length - 3);
             GlobalNavigationBar.NavigationBars.Add(new NavigationBarModel
             {
                 Id = id,
-                Name = textBox.Text,
+                Name = productTip.GetToolTip(textBox),
                 Sort = GlobalNavigationBar.NavigationBars.Count,
                 BarType = BarType.Product
             });
@@ -537,7 +543,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             try
             {
-                productPanel.Controls.Clear();
+                productPanel.Controls.ClearAndDispose();
                 if (categories.Count <= 0)
                 {
                     paging1.Visible = false;
@@ -549,8 +555,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     TopLevel = false,
                     Dock = DockStyle.Fill
                 };
-                // The loader form fills the panel while tiles are built. The Clear below removes
-                // it before the grid is attached.
+                // The loader form fills the panel while tiles are built. The clear below removes
+                // and disposes it before the grid is attached.
                 productPanel.Controls.Add(loaderForm);
                 loaderForm.Show();
                 FlowLayoutPanel allPanel = new FlowLayoutPanel()
@@ -590,14 +596,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                     CategoryTxtWithTip(textBox1, item.name);
                     textBox1.Click += categoryTextBox_Click;
-                    ToolTip toolTip1 = new ToolTip();
-                    toolTip1.SetToolTip(pictureBox1, item.name);
+                    picTip.SetToolTip(pictureBox1, item.name);
                     myUsercontrol.Controls.Add(pictureBox1);
                     myUsercontrol.Controls.Add(textBox1);
                     allPanel.Controls.Add(myUsercontrol);
                 }
 
-                productPanel.Controls.Clear();
+                productPanel.Controls.ClearAndDispose();
                 productPanel.Controls.Add(allPanel);
             }
             catch (System.Exception ex)
@@ -657,8 +662,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 textBox.Text = textBox.Text.Substring(0, 7) + "...";
             }
-            ToolTip toolTip1 = new ToolTip();
-            toolTip1.SetToolTip(textBox, value);
+            productTip.SetToolTip(textBox, value);
         }
 
         public void SetDefaultImg(bool isShow)

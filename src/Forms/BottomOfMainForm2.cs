@@ -1,6 +1,7 @@
 using sw_fa_prod_selector_online.Common;
 using sw_fa_prod_selector_online.Common.DbHelper.Entity;
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Common.Extends;
 using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.Model.APIRes;
@@ -293,6 +294,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
         #region 点击事件
         #region 选择树状节点类型
         /// <summary>
+        /// The selections made so far; an answer is laid out only for the last one.
+        /// </summary>
+        private int selectCalls;
+
+        /// <summary>
         /// This handler serves real selections as well as calls from AfterExpand,
         /// so it works only from e.Node.
         /// </summary>
@@ -303,6 +309,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // Choosing a top-level node starts a fresh breadcrumb trail.
                 GlobalNavigationBar.NavigationBars = new List<NavigationBarModel>();
             }
+            // Crumbs deeper than this node belong to the branch left, and are dropped.
+            GlobalNavigationBar.NavigationBars.RemoveAll(x => x.Sort > e.Node.Level);
             //在导航栏里面找到与当前节点层级相同的导航位
             var model = GlobalNavigationBar.NavigationBars.Where(x => x.Sort == e.Node.Level).FirstOrDefault();
             //判断是等于null执行里面代码，不等于null是else函数下的代码
@@ -363,7 +371,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             #region 转换目录节点Id对应的页面分类
             // The loader is a Form, so TopLevel must be false before it can be placed inside a
             // panel. Windows Forms rejects top-level controls as children.
-            rightPanel.Controls.Clear();
+            rightPanel.Controls.ClearAndDispose();
             LoaderForm loaderForm = new LoaderForm
             {
                 TopLevel = false,
@@ -371,10 +379,17 @@ namespace sw_fa_prod_selector_online.UI.Forms
             };
             rightPanel.Controls.Add(loaderForm);
             loaderForm.Show();
+            int select = ++selectCalls;
             //转换目录节点Id对应的页面分类
             QueryByCategoryIdRes queryByCategoryIdRes = await this.QueryByCategoryId(Cache.MerchantId, "", e.Node.Tag.ToString(), 1, 1000);
             //关闭加载动画
             loaderForm.Close();
+            // An answer that comes after a later node was asked for is dropped, so the panel shows
+            // the node asked for last.
+            if (select != selectCalls)
+            {
+                return;
+            }
             //转场动画LayOutAction,执行委托，传入转换完成的页面分类数据
             LayOutAction(this.Invoke, queryByCategoryIdRes);
             #endregion
@@ -408,8 +423,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
         private void menuTree_AfterExpand(object sender, TreeViewEventArgs e)
         {
             // Expanding a node loads its contents just as selecting it would, using the expanded
-            // node from the event arguments.
-            menuTree_AfterSelect(sender, e);
+            // node from the event arguments. The selected node is skipped: its own AfterSelect,
+            // whose Expand raised this, loads it.
+            if (e.Node != menuTree.SelectedNode)
+            {
+                menuTree_AfterSelect(sender, e);
+            }
         }
         #region 转换成页面分类
         //根据右边目录下的所有分类、产品信息，加载目录节点Id对应的页面分类
@@ -417,7 +436,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             try
             {
-                rightPanel.Controls.Clear();
+                rightPanel.Controls.ClearAndDispose();
                 // There are four cases by the two list sizes. Both empty shows the placeholder,
                 // only products or only categories fill the panel, and both present stacks the two
                 // sections. A null list throws and ends up in the log.
@@ -630,12 +649,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
             var pic = (AimTextbox)sender;
             // Text boxes are named with the id plus the three-character suffix "Txt" (see
             // LoadProductForTable), so cutting the last three characters yields the product id.
-            // The suffix and this length must change together.
+            // The suffix and this length must change together. The crumb takes the full name from
+            // the tooltip, since the text may be cut.
             var id = pic.Name.Substring(0, pic.Name.Length - 3);
             GlobalNavigationBar.NavigationBars.Add(new NavigationBarModel
             {
                 Id = id,
-                Name = pic.Text,
+                Name = productTip.GetToolTip(pic),
                 Sort = GlobalNavigationBar.NavigationBars.Count,
                 BarType = BarType.Product
             });
@@ -686,8 +706,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     };
                     CategoryTxtWithTip(textBox, item.name);
                     textBox.Click += categoryTextBox_Click;
-                    ToolTip toolTip = new ToolTip();
-                    toolTip.SetToolTip(pictureBox, item.name);
+                    picTip.SetToolTip(pictureBox, item.name);
                     panel.Controls.Add(pictureBox);
                     panel.Controls.Add(textBox);
                     flowLayoutPanel.Controls.Add(panel);
@@ -751,8 +770,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 textBox.Text = textBox.Text.Substring(0, 7) + "...";
             }
-            ToolTip toolTip = new ToolTip();
-            toolTip.SetToolTip(textBox, value);
+            productTip.SetToolTip(textBox, value);
         }
         #endregion
 

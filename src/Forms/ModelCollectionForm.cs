@@ -1,4 +1,5 @@
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Common.Extends;
 using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.Model.APIRes;
@@ -82,9 +83,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
         }
         public void LoadModelForList(List<ModelCollectListRes> modelCollects)
         {
-            // Removes the previous page's rows and any empty-state picture before anything new is
-            // added.
-            this.modelPanel.Controls.Clear();
+            // Removes and disposes the previous page's rows and any empty-state picture before
+            // anything new is added.
+            this.modelPanel.Controls.ClearAndDispose();
             // A null list returns early. An empty list shows the empty state and then skips the
             // row loop because the count check below fails.
             if (modelCollects == null)
@@ -233,6 +234,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         createTimeLbl.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
 
                         this.modelPanel.Controls.Add(boxPanel1);
+                        // Top-docked rows stack from the back of the z-order, so each new one is
+                        // sent there to keep the newest first at the top.
+                        boxPanel1.BringToFront();
                     }
                 }
                 catch (Exception ex)
@@ -301,11 +305,17 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.id == pic.Name));
                         if (coll != null)
                         {
-                            Cache.ModelCollectListRes.Remove(coll);
+                            // The form's thread reads the list, so it is changed there too.
+                            this.Invoke(new MethodInvoker(() => Cache.ModelCollectListRes.Remove(coll)));
                         }
                     }
                 }).ContinueWith(t =>
                 {
+                    // A failed delete is shown to the user, as GetDate does with a failed list.
+                    if (t.IsFaulted || !res.success)
+                    {
+                        this.Invoke(new MethodInvoker(() => MainForm.mainForm.CheckToken(res)));
+                    }
                     // The continuation runs on a pool thread, so GetDate is marshalled back to the
                     // form's thread here.
                     if (this.InvokeRequired)

@@ -97,7 +97,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 products = JsonConvert.DeserializeObject<List<SearchProductRes>>(resJsonStr);
             }).Wait();
             // Both loaders only add controls, so the old page must be cleared first.
-            listPannel.Controls.Clear();
+            listPannel.Controls.ClearAndDispose();
             if (_listType)
             {
                 LoadProductForTable(products);
@@ -262,6 +262,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         productPanel.Controls.Add(productBrandTxt);
                         productPanel.Controls.Add(productDes);
                         listPannel.Controls.Add(productPanel);
+                        // Top-docked panels stack from the back of the z-order, so each new one is
+                        // sent there to list the products in order.
+                        productPanel.BringToFront();
                     }
                     frmLoader.Close();
                 }
@@ -272,7 +275,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
             else
             {
-                paging1.Visible = true;
+                paging1.Visible = false;
                 SetDefaultImg();
             }
         }
@@ -426,7 +429,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 tableSortBtn.BackgroundImage = Properties.Resources.ic_preview_blue;
                 listSortBtn.BackgroundImage = Properties.Resources.ic_list;
-                listPannel.Controls.Clear();
+                listPannel.Controls.ClearAndDispose();
                 // Passes a copy, so the loader works on its own list while the stored one can be
                 // replaced by paging.
                 this.LoadProductForTable(products.ToList());
@@ -447,7 +450,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 tableSortBtn.BackgroundImage = Properties.Resources.ic_preview;
                 listSortBtn.BackgroundImage = Properties.Resources.ic_list_blue;
-                listPannel.Controls.Clear();
+                listPannel.Controls.ClearAndDispose();
                 this.LoadProductForList(products.ToList());
                 _listType = false;
             }
