@@ -157,6 +157,19 @@ public class CadTests
         LocalModelFile zipped = Task.Run(() => OperationModelServices.Default.GetModel("1", "K2", null, "STEP", bogus, "OSS-Y", "y.sldprt")).Result;
         Assert.That(zipped.Builder, Is.False);
         Assert.That(File.ReadAllText(zipped.FilePath), Is.EqualTo("source y"));
+
+        // A key with a record and its STEP file is answered from it, with no download.
+        new BuModelCacheBLL().Create("z.sldprt", "OSS-Z", "", "K3");
+        File.WriteAllText(Path.Combine(Program, "BuSTEPModel", "K3.STEP"), "built K3");
+        LocalModelFile stored = Task.Run(() => OperationModelServices.Default.GetModel("1", "K3", null, "STEP", bogus, "OSS-Z", "z.sldprt")).Result;
+        Assert.That((stored.FilePath, stored.Builder), Is.EqualTo((Path.Combine(Program, "BuSTEPModel", "K3.STEP"), true)));
+
+        // Two sources copied within one second keep their own files.
+        File.WriteAllText(Path.Combine(work, "a.sldprt"), "model a");
+        File.WriteAllText(Path.Combine(work, "b.sldprt"), "model b");
+        string a = OperationModelServices.Default.ReNameModel(Path.Combine(work, "a.sldprt"), Path.Combine(Program, "UnPackZip"), "a.sldprt");
+        string b = OperationModelServices.Default.ReNameModel(Path.Combine(work, "b.sldprt"), Path.Combine(Program, "UnPackZip"), "b.sldprt");
+        Assert.That((File.ReadAllText(a), File.ReadAllText(b)), Is.EqualTo(("model a", "model b")));
     }
 
     [Test]

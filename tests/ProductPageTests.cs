@@ -99,9 +99,20 @@ public class ProductPageTests
         Assert.That(Text(form, "patternLbl"), Is.EqualTo("CDQ2B-20"));
         Assert.That(Ui.Find<AimProgressBar>(form, "progressBar").Value, Is.LessThan(100));
 
+        var row = Ui.Find<Control>(form, "titleLbl0");
         Assert.That(Enter(form, 2, "30"), Is.Empty);
+        Assert.That(row.IsDisposed, Is.True);
         Assert.That(Text(form, "patternLbl"), Is.EqualTo("CDQ2B-20-30"));
         Assert.That(Ui.Find<AimProgressBar>(form, "progressBar").Value, Is.EqualTo(100));
+
+        // The switch turns off and on, and stays off through a rebuild.
+        Assert.That(Selected(form)["带磁环_3"], Is.EqualTo("1"));
+        Ui.Click(Ui.Find<Control>(form, "switchPic5"));
+        Assert.That(Selected(form)["带磁环_3"], Is.EqualTo("0"));
+        Assert.That(Enter(form, 2, "35"), Is.Empty);
+        Assert.That(Selected(form)["带磁环_3"], Is.EqualTo("0"));
+        Ui.Click(Ui.Find<Control>(form, "switchPic5"));
+        Assert.That(Selected(form)["带磁环_3"], Is.EqualTo("1"));
         Ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("CDQ2B-20-30"), "the selection record");
     }
 
@@ -146,6 +157,14 @@ public class ProductPageTests
         Assert.That(Text(form, "patternLbl"), Is.Empty);
         Assert.That(Text(form, "totalCountLbl"), Is.EqualTo("4"));
         Assert.That(Ui.Find<AimProgressBar>(form, "progressBar").Value, Is.EqualTo(fresh));
+
+        // A product with no visible row: clearing all ends, with nothing selected.
+        foreach (var attribute in Cache.ProductSelectionRes.productCodeAttributeList)
+        {
+            attribute.isShow = "0";
+        }
+        Ui.Click(Ui.Find<Control>(form, "clearAllBtn"));
+        Assert.That(Selected(form), Is.Empty);
     }
 
     [Test]

@@ -5,6 +5,7 @@ using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 using sw_fa_prod_selector_online.BLL.Builder;
 using sw_fa_prod_selector_online.Common.Extend;
+using sw_fa_prod_selector_online.Common.Extends;
 using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.Model.APIRes;
@@ -671,10 +672,14 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 filterData = attributeBMs.Where(x =>
                     Convert.ToInt32(x.isShow) == 1
                     ).OrderBy(x => x.sort).ToList();
-                // When no row is visible, all selections are reset and the data is reloaded.
+                // When no row is visible, all selections are reset and the data is reloaded. With
+                // nothing selected there is nothing to reset, and reloading would come back here.
                 if (filterData.Count <= 0)
                 {
-                    clearAllBtn_Click(new object(), new EventArgs());
+                    if (changeValDic.Count > 0)
+                    {
+                        clearAllBtn_Click(new object(), new EventArgs());
+                    }
                     return;
                 }
                 tableSource = filterData;
@@ -682,7 +687,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // dictionaries below. It matches additional-group conditions against the selection
                 // that was current before the rebuild.
                 GetAdditionalDate();
-                patternTableLayoutPanel.Controls.Clear();
+                patternTableLayoutPanel.Controls.ClearAndDispose();
                 patternTableLayoutPanel.ResumeLayout();
                 patternTableLayoutPanel.ColumnCount = 2;
                 // Height is (rows + additional rows + 1) × 46. Example: 5 rows and 2 additional
@@ -815,9 +820,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             switchBox2.Click += new System.EventHandler(switchBox2_Click);
                             rightPanel.Controls.Add(switchBox2);
                             // A switch is turned on and recorded as "1" when it was on before, or
-                            // after any user edit (init false). On first load and after clearing
-                            // everything, it starts off.
-                            if (isDefault || init == false)
+                            // after any user edit (init false). One the user turned off keeps "0".
+                            // On first load and after clearing everything, it starts off.
+                            if (isDefault && oldChangeValDic[tableSource[i].attributeMark] == "0")
+                            {
+                                SetAttributesData(tableSource[i].attributeMark, true, "0");
+                            }
+                            else if (isDefault || init == false)
                             {
                                 switchBox2.BackgroundImage = global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Open;
                                 SetAttributesData(tableSource[i].attributeMark, true, "1");
@@ -1211,8 +1220,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         //拼接扩展属性
                         for (int j1 = 0; j1 < additionalTableSource.Count; j1++)
                         {
-                            // Additional attributes are looked up under the key "name_type".
-                            var currentNode = additionalTableSource[j1].name + "_" + additionalTableSource[j1].type;
+                            // Additional attributes are looked up under the key "displayName_type",
+                            // the key their rows store values under.
+                            var currentNode = additionalTableSource[j1].displayName + "_" + additionalTableSource[j1].type;
                             if (changeDic.ContainsKey(currentNode) && changeValDic.ContainsKey(currentNode)
                                 && additionalTableSource[j1].isWithAttribute == "1")
                             {
@@ -1351,7 +1361,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 errorLbl.Text = string.Empty;
                             }
                         }
-                    });
+                        // The label is set on the form's thread, which started the check.
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                 }
             }
             catch (Exception ex)
@@ -1423,9 +1434,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
             int i = Convert.ToInt32(((PictureBox)sender).Name.Remove(0, 9));
             //用此方法获取实例化的对象
             var switchPic = patternTableLayoutPanel.Controls.Find("switchPic" + i.ToString(), true)[0] as PictureBox;
-            // Once init is false, the next rebuild shows this switch as on.
+            // A click turns the switch over: an unset or "0" switch goes on as "1", an on one off
+            // as "0". Once init is false, the next rebuild shows it as it was left.
             init = false;
-            SetAttributesData(tableSource[i].attributeMark, true, "1");
+            bool isOn = !(changeValDic.ContainsKey(tableSource[i].attributeMark) && changeValDic[tableSource[i].attributeMark] == "1");
+            SetAttributesData(tableSource[i].attributeMark, true, isOn ? "1" : "0");
+            switchPic.BackgroundImage = isOn ? global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Open : global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Close;
         }
 
         private void rangeTxt_KeyPress(object sender, KeyPressEventArgs e)
@@ -1660,13 +1674,20 @@ namespace sw_fa_prod_selector_online.UI.Forms
         private void attributeValsCombo_DrawItem(object sender, DrawItemEventArgs e)
         {
             // OwnerDrawFixed leaves all painting to this handler. Index is -1 when there is no
-            // item, so only the background and focus rectangle are drawn.
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            // item, so only the background and focus rectangle are drawn. Brushes and formats are
+            // disposed after each item.
+            using (SolidBrush back = new SolidBrush(e.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.Bounds);
+            }
             if (e.Index >= 0)
             {
-                StringFormat format = new StringFormat();
-                format.LineAlignment = StringAlignment.Center; //设置垂直显示
-                e.Graphics.DrawString((string)((ComboBox)sender).Items[e.Index], e.Font, new SolidBrush(e.ForeColor), e.Bounds, format);
+                using (StringFormat format = new StringFormat())
+                using (SolidBrush fore = new SolidBrush(e.ForeColor))
+                {
+                    format.LineAlignment = StringAlignment.Center; //设置垂直显示
+                    e.Graphics.DrawString((string)((ComboBox)sender).Items[e.Index], e.Font, fore, e.Bounds, format);
+                }
             }
             e.DrawFocusRectangle();
         }
@@ -1674,12 +1695,18 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
         private void attributSingleValCombo_DrawItem(object sender, DrawItemEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (SolidBrush back = new SolidBrush(e.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.Bounds);
+            }
             if (e.Index >= 0)
             {
-                StringFormat format = new StringFormat();
-                format.LineAlignment = StringAlignment.Center; //设置垂直显示
-                e.Graphics.DrawString((string)((ComboBox)sender).Items[e.Index], e.Font, new SolidBrush(e.ForeColor), e.Bounds, format);
+                using (StringFormat format = new StringFormat())
+                using (SolidBrush fore = new SolidBrush(e.ForeColor))
+                {
+                    format.LineAlignment = StringAlignment.Center; //设置垂直显示
+                    e.Graphics.DrawString((string)((ComboBox)sender).Items[e.Index], e.Font, fore, e.Bounds, format);
+                }
             }
             e.DrawFocusRectangle();
         }
@@ -1799,7 +1826,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 //只取第一个，需要判定扩展属性类型
                 TextBox clearAddiBtn = (TextBox)patternTableLayoutPanel.Controls.Find("addiInputTxt" + id, true)[0];
                 clearAddiBtn.Text = "";
-                SetAttributesData(id, isHasVal, val);
+                // The value is stored under the attribute's "displayName_type" key, not its id.
+                var addi = additionalTableSource.FirstOrDefault(x => x.attributeId == id);
+                SetAttributesData(addi.displayName + "_" + addi.type, isHasVal, val);
                 SetAddiGroupDefaultVal(id, isHasVal);
                 SetPatternWithAttr();
             }
@@ -1867,10 +1896,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
             try
             {
                 ProductCodeAttributeRes addi = additionalTableSource.FirstOrDefault(x => x.attributeId == addiId);
-                string currentNode = addi.displayName + "_" + addi.type;
+                string currentNode;
                 // Attributes that share an inside group act together. When one gets a value, its
-                // siblings get defaults ("1" for a switch, "0" for a number) unless the key
-                // already holds a value. When it loses its value, the siblings are cleared.
+                // siblings get defaults ("1" for a switch, "0" for a number) unless the sibling's
+                // key already holds a value. When it loses its value, the siblings are cleared.
                 if (!string.IsNullOrWhiteSpace(addi.insideAdditionalAttributeGroup))
                 {
                     var insideAdditionalAttribute = additionalTableSource.Where(x => x.insideAdditionalAttributeGroup == addi.insideAdditionalAttributeGroup).ToList();
@@ -1879,6 +1908,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     {
                         if (insideAdditionalAttribute[j].attributeId != addiId)
                         {
+                            currentNode = insideAdditionalAttribute[j].displayName + "_" + insideAdditionalAttribute[j].type;
                             AttributeValueType attributeValueType = (AttributeValueType)Convert.ToInt32(insideAdditionalAttribute[j].type);
                             switch (attributeValueType)
                             {
@@ -2133,7 +2163,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             try
             {
-                SetBtnEnable(true);
+                SetBtnEnable(false);
                 if (progressBarCunrretVal < 100)
                 {
                     SetBtnEnable(true);
@@ -2280,6 +2310,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 (string fileTitle, string path) = await GetLocalModelFilePath(true);
                 if (string.IsNullOrWhiteSpace(path))
                 {
+                    SetBtnEnable(true);
                     MessageBoxMidle.Show(this, "保存失败！", "提示");
                     return;
                 }
@@ -2336,6 +2367,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
             catch (Exception ex)
             {
+                SetBtnEnable(true);
                 MessageBox.Show("建模内部服务错误");
                 LogHelper.WriteLog(this.GetType().Name, ex.Message, ex);
             }

@@ -51,8 +51,7 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
                 }
             }
 
-            // TryGetValue builds its path with the key as a folder and ".STEP" as a separate
-            // segment, so it only hits a file named exactly ".STEP" inside that folder.
+            // TryGetValue looks for the key's STEP file, "key.STEP", in the STEP folder.
             if (!this.TryGetValue(modelRequestKey, out model))
             {
                 //本地是否有转出的 数据
@@ -141,8 +140,8 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
 
 
         /// <summary>
-        /// With a cache record but no zip or a failed extract or copy this returns empty, and
-        /// GetModel falls through to the other lookups.
+        /// With a cache record but no zip, a failed extract or copy, or a download that left no
+        /// file, this returns empty, and GetModel falls through to the other lookups.
         /// </summary>
         public async Task<string> DownLoadSTEP(string merchantId, string modelName, string ossUrl, string ossId, string modelRequestKey)
         {
@@ -158,10 +157,9 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
                     {
                         try
                         {
-                            // GetExtension already includes the dot, so the file name ends in two
-                            // dots, for example "key..STEP"; TryGetValue and DownLoadCacheSTEP use
-                            // other names.
-                            string stepSavePath = CombineInFolder(Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString()), modelRequestKey + "." + Path.GetExtension(modelName));
+                            // GetExtension includes the dot, so the file is named like "key.STEP",
+                            // the name TryGetValue looks for.
+                            string stepSavePath = CombineInFolder(Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString()), modelRequestKey + Path.GetExtension(modelName));
                             Directory.CreateDirectory(Path.GetDirectoryName(stepSavePath));
                             File.Copy(stepPath, stepSavePath, true);
                             return stepSavePath;
@@ -177,11 +175,14 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
             else
             {
                 string path = await DownloadAsync(merchantId, ossId, ossUrl, modelName, modelRequestKey);
-                string savePath = CombineInFolder(Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString()), modelRequestKey + "." + Path.GetExtension(modelName));
-                Directory.CreateDirectory(Path.GetDirectoryName(savePath));
-                // Throws if the download produced no file, because this branch has no try/catch.
-                File.Copy(path, savePath, true);
-                return savePath;
+                // A download that produced no file falls through to the empty answer below.
+                if (File.Exists(path))
+                {
+                    string savePath = CombineInFolder(Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString()), modelRequestKey + Path.GetExtension(modelName));
+                    Directory.CreateDirectory(Path.GetDirectoryName(savePath));
+                    File.Copy(path, savePath, true);
+                    return savePath;
+                }
             }
             return string.Empty;
         }
@@ -190,7 +191,7 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
         {
             if (this._buModelCacheBLL.Get(modelRequestKey) != null)
             {
-                string filePath = Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString(), modelRequestKey, ".STEP");
+                string filePath = Path.Combine(this._programPathHelper.GetProgramPath(), ModelFloderType.BuSTEPModel.ToString(), modelRequestKey + ".STEP");
                 if (File.Exists(filePath))
                 {
                     modelFile = new LocalModelFile(modelRequestKey, filePath, true);
@@ -222,11 +223,10 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
             DateTime brithTime = DateTime.Now;
             brithTime = brithTime.ToUniversalTime();
             // Seconds since the Unix epoch: 621355968000000000 ticks is 1970-01-01 and a second is
-            // 10,000,000 ticks. For example 1,700,000,000 gives "M1700000000".
-            string nowTicksYmd = ticksMo + (((brithTime.Ticks - 621355968000000000) / 10000000)).ToString();
+            // 10,000,000 ticks. For example 1,700,000,000 gives "M1700000000_" and a new Guid,
+            // which keeps two copies made within the same second apart.
+            string nowTicksYmd = ticksMo + (((brithTime.Ticks - 621355968000000000) / 10000000)).ToString() + "_" + Guid.NewGuid().ToString("N");
 
-            // Two copies made within the same second share this path, and the second overwrites
-            // the first.
             string newPath = toDic + "\\" + nowTicksYmd + "\\" + nowTicksYmd + Path.GetExtension(fileName);
             try
             {
