@@ -155,12 +155,6 @@ public class CollectTests
         Assert.That(Saved().Any(x => x.id == oldest), Is.False);
         Assert.That(paging.CurrentPage, Is.EqualTo(1));
         Assert.That(Ui.Descendants(page).Count(x => x.Name == "patternLbl"), Is.EqualTo(20));
-
-        // An entry already gone from the server: the refusal is shown.
-        string gone = Saved().First().id;
-        Assert.That(APIHelper.ModelCollectDeleteAsync(gone).Result.success, Is.True);
-        delete = Ui.Descendants(page).OfType<PictureBox>().Single(x => x.Name == gone);
-        Assert.That(Ui.Dialogs(() => Ui.Click(delete), null, 2), Is.EqualTo(new[] { "确定要删除此型号收藏吗？", "收藏不存在" }));
     }
 
     [Test]

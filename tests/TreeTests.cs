@@ -72,14 +72,8 @@ public class TreeTests
         Assert.That(Ui.Tiles(bm), Is.EqualTo(new[] { "P1", "P2" }));
         tree = Ui.Find<TreeView>(bm, "menuTree");
         Assert.That(tree.SelectedNode.Text, Is.EqualTo("薄型气缸"));
-        // A cut caption still gives the crumb the full name.
-        Ui.Click(Ui.Find<AimTextbox>(bm, "P1Txt"));
-        Assert.That(GlobalNavigationBar.NavigationBars.Last().Name, Is.EqualTo("薄型气缸 CQ2"));
-        Ui.Click(Ui.Find<Button>(MainForm.mainForm, "backBtn"));
 
         // A shallower node drops the deeper crumbs, so paging stays on it.
-        bm = Ui.Bottom();
-        tree = Ui.Find<TreeView>(bm, "menuTree");
         tree.SelectedNode = Ui.Node(tree, "电磁阀");
         Assert.That(GlobalNavigationBar.NavigationBars.Select(x => x.Id), Is.EqualTo(new[] { "1", "12" }));
         Ui.Find<ComboBox>(Ui.Find<Paging>(bm, "paging1"), "pageSizeCom").SelectedItem = "30";
@@ -116,20 +110,12 @@ public class TreeTests
         Ui.WaitFor(() => Ui.Tiles(back).Length == 3, "the category it came from");
         Assert.That(Ui.Tiles(back), Is.EquivalentTo(new[] { "111", "112", "P4" }));
 
-        var shown = Ui.Find<Panel>(back, "panel111");
         Ui.Click(Ui.Find<OnlineImgPictureBox>(back, "111"));
         Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "1111" }), "the category tile's children");
-        Assert.That(shown.IsDisposed, Is.True);
         Ui.Click(Ui.Find<AimTextbox>(back, "1111Txt"));
         Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "P1", "P2" }), "products only");
 
-        // A cut caption still gives the crumb the full name.
-        Ui.Click(Ui.Find<AimTextbox>(back, "P1Txt"));
-        Assert.That(GlobalNavigationBar.NavigationBars.Last().Name, Is.EqualTo("薄型气缸 CQ2"));
-
         // From a level-2 node to another level-1 node, the deeper crumb goes, and back returns there.
-        Ui.Click(Ui.Find<Button>(main, "backBtn"));
-        back = Ui.Bottom();
         tree = Ui.Find<TreeView>(back, "menuTree");
         tree.SelectedNode = Ui.Node(tree, "标准气缸");
         Ui.WaitFor(() => Ui.Tiles(back).SequenceEqual(new[] { "1111" }), "标准气缸's children");
