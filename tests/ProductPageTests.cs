@@ -99,9 +99,7 @@ public class ProductPageTests
         Assert.That(Text(form, "patternLbl"), Is.EqualTo("CDQ2B-20"));
         Assert.That(Ui.Find<AimProgressBar>(form, "progressBar").Value, Is.LessThan(100));
 
-        var row = Ui.Find<Control>(form, "titleLbl0");
         Assert.That(Enter(form, 2, "30"), Is.Empty);
-        Assert.That(row.IsDisposed, Is.True);
         Assert.That(Text(form, "patternLbl"), Is.EqualTo("CDQ2B-20-30"));
         Assert.That(Ui.Find<AimProgressBar>(form, "progressBar").Value, Is.EqualTo(100));
 

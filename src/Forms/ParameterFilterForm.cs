@@ -5,7 +5,6 @@ using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 using sw_fa_prod_selector_online.BLL.Builder;
 using sw_fa_prod_selector_online.Common.Extend;
-using sw_fa_prod_selector_online.Common.Extends;
 using sw_fa_prod_selector_online.Model;
 using sw_fa_prod_selector_online.Model.APIReq;
 using sw_fa_prod_selector_online.Model.APIRes;
@@ -687,7 +686,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // dictionaries below. It matches additional-group conditions against the selection
                 // that was current before the rebuild.
                 GetAdditionalDate();
-                patternTableLayoutPanel.Controls.ClearAndDispose();
+                patternTableLayoutPanel.Controls.Clear();
                 patternTableLayoutPanel.ResumeLayout();
                 patternTableLayoutPanel.ColumnCount = 2;
                 // Height is (rows + additional rows + 1) × 46. Example: 5 rows and 2 additional
