@@ -60,7 +60,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     break;
                 default:
                     var form = (ParameterFilterForm)ShowInBottomPanel(() => new ParameterFilterForm(id, searchData));
-                    form?.GetSelectionDate(searchData);
+                    form?.GetSelectionData(searchData);
                     break;
             }
         }

@@ -33,11 +33,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
         /// label displays.
         /// </summary>
         public int count = 0;
-        private int progressBarSetpVal = 0;
+        private int progressBarStepVal = 0;
         /// <summary>
         /// The value 100 here gates preview, insert, save and the model bookmark.
         /// </summary>
-        private int progressBarCunrretVal = 0;
+        private int progressBarCurrentVal = 0;
         //当前滚动坐标
         private int verticalScrollIndex = 0;
         private int horizontalScrollIndex = 0;
@@ -87,7 +87,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             InitProgressBar();
             try
             {
-                // The continuation in GetSelectionDate turns this button back on.
+                // The continuation in GetSelectionData turns this button back on.
                 parameterListBtn.Enabled = false;
                 Task.Run(async () =>
                 {
@@ -116,7 +116,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 LogHelper.WriteLog(this.GetType().Name, ex.Message, ex);
             }
         }
-        public void GetSelectionDate(SearchData searchData)
+        public void GetSelectionData(SearchData searchData)
         {
             Task.Run(async () =>
             {
@@ -365,7 +365,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     goShoppingReq.productId = product.productId;
                     // Model-specific fields are sent only when the selection is complete.
                     // Otherwise the link request carries just the product.
-                    if (this.progressBarCunrretVal == 100)
+                    if (this.progressBarCurrentVal == 100)
                     {
                         goShoppingReq.codeName = this.patternBM.codeName;
                         goShoppingReq.pattern = this.patternLbl.Text;
@@ -464,7 +464,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 // A model bookmark needs the full pattern text, which exists only once the
                 // selection is complete.
-                if (this.progressBarCunrretVal == 100)
+                if (this.progressBarCurrentVal == 100)
                 {
                     ModelCollect();
                 }
@@ -685,7 +685,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // This must run before changeDic and changeValDic are replaced with empty
                 // dictionaries below. It matches additional-group conditions against the selection
                 // that was current before the rebuild.
-                GetAdditionalDate();
+                GetAdditionalData();
                 patternTableLayoutPanel.Controls.Clear();
                 patternTableLayoutPanel.ResumeLayout();
                 patternTableLayoutPanel.ColumnCount = 2;
@@ -788,7 +788,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             };
                             rangeTxt.KeyPress += new KeyPressEventHandler(rangeTxt_KeyPress);
                             rangeTxt.Leave += new System.EventHandler(rangeTxt_Leave);
-                            Label rangeLitmit = new Label()
+                            Label rangeLimit = new Label()
                             {
                                 AutoSize = true,
                                 Location = new Point(165, 12),
@@ -797,7 +797,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)
                             };
                             rightPanel.Controls.Add(rangeTxt);
-                            rightPanel.Controls.Add(rangeLitmit);
+                            rightPanel.Controls.Add(rangeLimit);
                             rightPanel.Controls.Add(linkLabel);
                             if (isDefault)
                             {
@@ -806,7 +806,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             }
                             break;
                         case AttributeValueType.开关:
-                            PictureBox switchBox2 = new PictureBox()
+                            PictureBox switchBox = new PictureBox()
                             {
                                 BackgroundImage = global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Close,
                                 BackgroundImageLayout = ImageLayout.Zoom,
@@ -816,8 +816,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 TabIndex = 0,
                                 TabStop = false
                             };
-                            switchBox2.Click += new System.EventHandler(switchBox2_Click);
-                            rightPanel.Controls.Add(switchBox2);
+                            switchBox.Click += new System.EventHandler(switchBox_Click);
+                            rightPanel.Controls.Add(switchBox);
                             // A switch is turned on and recorded as "1" when it was on before, or
                             // after any user edit (init false). One the user turned off keeps "0".
                             // On first load and after clearing everything, it starts off.
@@ -827,7 +827,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             }
                             else if (isDefault || init == false)
                             {
-                                switchBox2.BackgroundImage = global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Open;
+                                switchBox.BackgroundImage = global::sw_fa_prod_selector_online.UI.Properties.Resources.Switch_Open;
                                 SetAttributesData(tableSource[i].attributeMark, true, "1");
                             }
                             break;
@@ -855,15 +855,15 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             {
                                 // A restored row offers only the value chosen before. To pick
                                 // another value, the row has to be cleared first.
-                                List<string> dataSource1 = new List<string>() { oldChangeValDic[tableSource[i].attributeMark] };
-                                attributSingleValCombo.Items.Add(dataSource1.ToArray());
-                                attributSingleValCombo.DataSource = dataSource1;
+                                List<string> dataSource = new List<string>() { oldChangeValDic[tableSource[i].attributeMark] };
+                                attributSingleValCombo.Items.Add(dataSource.ToArray());
+                                attributSingleValCombo.DataSource = dataSource;
 
                                 SetAttributesData(tableSource[i].attributeMark, true, oldChangeValDic[tableSource[i].attributeMark]);
                             }
                             else
                             {
-                                List<string> dataSource1 = tableSource[i].AttributeValueModel.SingleSelectVals.Where(x => !string.IsNullOrWhiteSpace(x.SingleSelectVal)).Select(x => x.SingleSelectVal).ToList();
+                                List<string> dataSource = tableSource[i].AttributeValueModel.SingleSelectVals.Where(x => !string.IsNullOrWhiteSpace(x.SingleSelectVal)).Select(x => x.SingleSelectVal).ToList();
                                 // After a user edit, a row with exactly one value is selected
                                 // automatically, and no "请选择" entry is added. On first load, the
                                 // placeholder is inserted, so nothing is preselected.
@@ -875,10 +875,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 }
                                 else
                                 {
-                                    dataSource1.Insert(0, "请选择");
+                                    dataSource.Insert(0, "请选择");
                                 }
-                                attributSingleValCombo.Items.AddRange(dataSource1.ToArray());
-                                attributSingleValCombo.DataSource = dataSource1;
+                                attributSingleValCombo.Items.AddRange(dataSource.ToArray());
+                                attributSingleValCombo.DataSource = dataSource;
                             }
 
                             rightPanel.Controls.Add(linkLabel);
@@ -913,10 +913,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 };
                                 // The placeholder sits at index 0, so the real values start at
                                 // index 1.
-                                List<string> dataSource1 = new List<string>() { "请选择" };
-                                dataSource1.AddRange(tableSource[i].AttributeValueModel.SingleStrSelectVals);
+                                List<string> dataSource = new List<string>() { "请选择" };
+                                dataSource.AddRange(tableSource[i].AttributeValueModel.SingleStrSelectVals);
                                 attributeValsCombo.DrawItem += new DrawItemEventHandler(attributeValsCombo_DrawItem);
-                                attributeValsCombo.DataSource = dataSource1;
+                                attributeValsCombo.DataSource = dataSource;
                                 attributeValsCombo.SelectedIndexChanged += new System.EventHandler(attributeValsCombo_SelectedIndexChanged);
                                 rightPanel.Controls.Add(attributeValsCombo);
                             }
@@ -927,7 +927,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                 // stored value is null.
                                 changeDic[tableSource[i].attributeMark] = true;
                                 changeValDic[tableSource[i].attributeMark] = tableSource[i].AttributeValueModel.SingleStrSelectVals.FirstOrDefault();
-                                Label label1 = new Label()
+                                Label valueLabel = new Label()
                                 {
                                     Text = tableSource[i].AttributeValueModel.SingleStrSelectVals.FirstOrDefault(),
                                     Font = new System.Drawing.Font("微软雅黑", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134))),
@@ -935,7 +935,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                     Size = new System.Drawing.Size(260, 26),
                                     ForeColor = Color.FromArgb(64, 64, 64)
                                 };
-                                rightPanel.Controls.Add(label1);
+                                rightPanel.Controls.Add(valueLabel);
                             }
                             break;
                     }
@@ -956,7 +956,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
 
         }
-        private void GetAdditionalDate()
+        private void GetAdditionalData()
         {
             try
             {
@@ -983,7 +983,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(this.GetType().Name, "GetAdditionalDate:" + ex.Message, ex);
+                LogHelper.WriteLog(this.GetType().Name, "GetAdditionalData:" + ex.Message, ex);
             }
         }
 
@@ -1039,10 +1039,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
             progressBar.Value = value;
             // With Maximum 100, this equals the value. Example: 66 shows "66%". Zero shows "0" and
             // hides the text.
-            int precent = (value * 100) / progressBar.Maximum;
-            if (precent > 0)
+            int percent = (value * 100) / progressBar.Maximum;
+            if (percent > 0)
             {
-                text.Text = precent.ToString() + "%";
+                text.Text = percent.ToString() + "%";
                 this.progressBarTxt.Visible = true;
             }
             else
@@ -1283,14 +1283,14 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                     // 100 is the gate read by preview, insert, save, the model bookmark and the
                     // product link. Any value below 100 is treated as an unfinished selection.
-                    progressBarCunrretVal = 100;
+                    progressBarCurrentVal = 100;
 
                     ConstraintCheck();
 
                     //进行收藏型号的初始化
                     iniModelCollect();
                 }
-                StartProgressBar(progressBar, progressBarCunrretVal, progressBarTxt);
+                StartProgressBar(progressBar, progressBarCurrentVal, progressBarTxt);
             }
             catch (Exception ex)
             {
@@ -1380,7 +1380,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // On first load, nothing is ticked unless at least one candidate line remains.
                 if (init == false || count >= 1)
                 {
-                    this.progressBarCunrretVal = 0;
+                    this.progressBarCurrentVal = 0;
 
                     if (filterData.Count() > 0)
                     {
@@ -1388,7 +1388,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         // up to 99, not 100. With 7 rows the step is 14, so seven ticks give 98.
                         // The 100 that unlocks preview, insert, save and model bookmarks is set
                         // only in SetPatternWithAttr, once every visible row is selected.
-                        progressBarSetpVal = 100 / filterData.Count();
+                        progressBarStepVal = 100 / filterData.Count();
                         foreach (var item in changeDic)
                         {
                             // Keys that are not rows in tableSource, such as additional-attribute
@@ -1405,7 +1405,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                     // nothing to progress.
                                     if (tableSource[index].CodeAdditionalAttributeRes == null || tableSource[index].CodeAdditionalAttributeRes.Count <= 0)
                                     {
-                                        progressBarCunrretVal += progressBarSetpVal;
+                                        progressBarCurrentVal += progressBarStepVal;
                                     }
                                 }
                                 else
@@ -1427,7 +1427,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
         }
         //开关点击事件
-        private void switchBox2_Click(object sender, EventArgs e)
+        private void switchBox_Click(object sender, EventArgs e)
         {
             // The first 9 characters ("switchPic") are removed to get the row index.
             int i = Convert.ToInt32(((PictureBox)sender).Name.Remove(0, 9));
@@ -1648,11 +1648,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             try
             {
-                var attributSingleValCombo = (NoScrollComboBox)sender;
-                string singleSelectVal = (string)attributSingleValCombo.SelectedItem;
+                var attributeValsCombo = (NoScrollComboBox)sender;
+                string singleSelectVal = (string)attributeValsCombo.SelectedItem;
                 if (singleSelectVal != "请选择")
                 {
-                    int i = Convert.ToInt32(attributSingleValCombo.Name.Remove(0, 18));
+                    int i = Convert.ToInt32(attributeValsCombo.Name.Remove(0, 18));
                     SetAttributesData(tableSource[i].attributeMark, true, singleSelectVal);
                     init = false;
                     (List<SeProductCodeAttributeBM> attributeBMs, List<CodePatterLineVO> codePatterLineVO) =
@@ -1727,7 +1727,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     {
                         changeDic.Remove(tableSource[i].attributeMark);
                         changeValDic.Remove(tableSource[i].attributeMark);
-                        progressBarCunrretVal -= progressBarSetpVal;
+                        progressBarCurrentVal -= progressBarStepVal;
                         init = false;
                         (List<SeProductCodeAttributeBM> attributeBMs, List<CodePatterLineVO> codePatterLineVO) =
                                 AttributeValueHelper.AnalyData(changeValDic);
@@ -1753,13 +1753,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
             init = true;
             // The selection must be emptied before LoadData, so that AnalyData filters from
             // scratch and no old value is restored.
-            ClearDate();
+            ClearData();
             LoadData(null);
             // This is hidden last, because LoadData may have shown the text again while
             // rebuilding.
             progressBarTxt.Visible = false;
         }
-        public void ClearDate()
+        public void ClearData()
         {
             changeDic = new Dictionary<string, bool>();
             changeValDic = new Dictionary<string, string>();
@@ -1815,16 +1815,16 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             try
             {
-                Label clearSingleAttrLbl = (Label)sender;
+                Label clearAddiAttrLbl = (Label)sender;
                 // The first 16 characters ("clearAddiAttrLbl") are removed, leaving the attribute
                 // id.
-                string id = clearSingleAttrLbl.Name.Remove(0, 16);
+                string id = clearAddiAttrLbl.Name.Remove(0, 16);
                 bool isHasVal = false;
                 string val = string.Empty;
 
                 //只取第一个，需要判定扩展属性类型
-                TextBox clearAddiBtn = (TextBox)patternTableLayoutPanel.Controls.Find("addiInputTxt" + id, true)[0];
-                clearAddiBtn.Text = "";
+                TextBox addiInputTxt = (TextBox)patternTableLayoutPanel.Controls.Find("addiInputTxt" + id, true)[0];
+                addiInputTxt.Text = "";
                 // The value is stored under the attribute's "displayName_type" key, not its id.
                 var addi = additionalTableSource.FirstOrDefault(x => x.attributeId == id);
                 SetAttributesData(addi.displayName + "_" + addi.type, isHasVal, val);
@@ -1913,7 +1913,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             {
                                 //开关
                                 case AttributeValueType.开关:
-                                    CheckBox CheckBoxAddiTxt = (CheckBox)patternTableLayoutPanel.Controls.Find("checkBox" + insideAdditionalAttribute[j].attributeId, true)[0];
+                                    CheckBox addiCheckBox = (CheckBox)patternTableLayoutPanel.Controls.Find("checkBox" + insideAdditionalAttribute[j].attributeId, true)[0];
                                     if (isHasVal)
                                     {
                                         if (!changeDic.ContainsKey(currentNode))
@@ -1921,7 +1921,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                             // Setting Checked raises CheckedChanged. That runs
                                             // addiCheckBox_CheckedChanged and re-enters this
                                             // method for the sibling.
-                                            CheckBoxAddiTxt.Checked = true;
+                                            addiCheckBox.Checked = true;
                                             val = "1";
                                         }
                                         else
@@ -1931,7 +1931,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                                     }
                                     else
                                     {
-                                        CheckBoxAddiTxt.Checked = false;
+                                        addiCheckBox.Checked = false;
                                     }
                                     break;
                                 case AttributeValueType.数字:
@@ -1969,16 +1969,16 @@ namespace sw_fa_prod_selector_online.UI.Forms
         //扩展属性-开关点击事件
         private void addiCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            var addiTxt = (CheckBox)sender;
+            var addiCheckBox = (CheckBox)sender;
 
             // Removing 8 characters ("checkBox") leaves the attribute id.
-            string id = addiTxt.Name.Remove(0, 8);
+            string id = addiCheckBox.Name.Remove(0, 8);
             var addi = additionalTableSource.FirstOrDefault(x => x.attributeId == id);
 
             if (addi != null)
             {
                 // Only Checked counts as a value. Indeterminate is treated like unchecked.
-                bool isHasVal =addiTxt.CheckState == CheckState.Checked;
+                bool isHasVal =addiCheckBox.CheckState == CheckState.Checked;
                 string val = isHasVal ? "1" : string.Empty;
                 string currentNode = addi.displayName + "_" + addi.type;
                 SetAttributesData(currentNode, isHasVal, val);
@@ -2118,7 +2118,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 SetBtnEnable(false);
                 // Buttons stay disabled while the model is built. They are re-enabled on every
                 // early return and in the catch block.
-                if (progressBarCunrretVal < 100)
+                if (progressBarCurrentVal < 100)
                 {
                     SetBtnEnable(true);
                     this.errorLbl.Text = "请先完成当前产品的选型";
@@ -2163,7 +2163,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             try
             {
                 SetBtnEnable(false);
-                if (progressBarCunrretVal < 100)
+                if (progressBarCurrentVal < 100)
                 {
                     SetBtnEnable(true);
                     MessageBox.Show("请先完成当前产品的选型");
@@ -2241,17 +2241,15 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     int errors = 0;
                     int warnings = 0;
 
-                    string tempExtension = extension;
-
                     // The loop's first pass always replaces this value, so the saved name always
                     // carries a suffix. Example: if "Part(1)" and "Part(2)" exist, "Part(3)" is
                     // used. If (1) through (99) all exist, the loop ends on (99) and SaveAs writes
                     // to that name.
-                    string path2 = Path.GetDirectoryName(activateFilePath) + "\\" + tempModel.GetTitle() + tempExtension;
+                    string componentPath = Path.GetDirectoryName(activateFilePath) + "\\" + tempModel.GetTitle() + extension;
                     for (int i = 1; i < 100; i++)
                     {
-                        path2 = Path.GetDirectoryName(activateFilePath) + "\\" + tempModel.GetTitle() + "(" + i.ToString() + ")" + tempExtension;
-                        if (!FileHelper.FileExistsWithBool(path2))
+                        componentPath = Path.GetDirectoryName(activateFilePath) + "\\" + tempModel.GetTitle() + "(" + i.ToString() + ")" + extension;
+                        if (!FileHelper.FileExistsWithBool(componentPath))
                         {
                             break;
                         }
@@ -2259,25 +2257,25 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                     // The copy is saved silently, next to the assembly, in the current file
                     // version. The component is then added from that saved path.
-                    tempModel.Extension.SaveAs(path2, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)swSaveAsOptions_e.swSaveAsOptions_Silent, null, ref errors, ref warnings);
+                    tempModel.Extension.SaveAs(componentPath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)swSaveAsOptions_e.swSaveAsOptions_Silent, null, ref errors, ref warnings);
 
                     warnings = 0;
                     // The assembly is activated again before adding the component. swModelDoc
                     // still refers to the assembly captured before NewDocument.
-                    var tempModel2 = (ModelDoc2)swApp.ActivateDoc3(activateFileTitle, true, (int)swRebuildOnActivation_e.swUserDecision, ref warnings);
+                    var assemblyModel = (ModelDoc2)swApp.ActivateDoc3(activateFileTitle, true, (int)swRebuildOnActivation_e.swUserDecision, ref warnings);
                     swApp.ActivateDoc(activateFileTitle);
 
                     AssemblyDoc swAssemblyDoc = (AssemblyDoc)swModelDoc;
                     // The component is added at the origin (0, 0, 0) using the currently selected
                     // configuration.
-                    swAssemblyDoc.AddComponent5(path2, (int)swAddComponentConfigOptions_e.swAddComponentConfigOptions_CurrentSelectedConfig,
+                    swAssemblyDoc.AddComponent5(componentPath, (int)swAddComponentConfigOptions_e.swAddComponentConfigOptions_CurrentSelectedConfig,
                          "", false, "", 0, 0, 0);
                     errorLbl.Text = "";
 
                     // This closes the document opened from the built path and then saves the
                     // assembly with the new component.
                     swApp.CloseDoc(path);
-                    tempModel2.Save();
+                    assemblyModel.Save();
                 }
                 SetBtnEnable(true);
             }
@@ -2297,7 +2295,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             try
             {
                 SetBtnEnable(false);
-                if (progressBarCunrretVal < 100)
+                if (progressBarCurrentVal < 100)
                 {
                     SetBtnEnable(true);
                     MessageBox.Show("请先完成当前产品的选型");
@@ -2384,14 +2382,14 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 PackageBuilderParamRes builderParam = await GetModelParam();
                 if (builderParam != null)
                 {
-                    var tpl = builderParam.requestKey;
+                    var requestKey = builderParam.requestKey;
                
                     var url = builderParam.ossUrl;
                     // When the server gives no ossId, a new Guid is used in its place.
                     var ossId = string.IsNullOrWhiteSpace(builderParam.ossId) ? Guid.NewGuid().ToString() : builderParam.ossId;
                     var requestType = builderParam.requestType;
                     var requestCacheFilePath = builderParam.requestCacheFilePath;
-                    LocalModelFile localModelFile = await OperationModelServices.Default.GetModel(product.merchantId, tpl, requestCacheFilePath, requestType, url, ossId, builderParam.fileName);
+                    LocalModelFile localModelFile = await OperationModelServices.Default.GetModel(product.merchantId, requestKey, requestCacheFilePath, requestType, url, ossId, builderParam.fileName);
                     if (localModelFile != null)
                     {
                         // When Builder is false, the downloaded file is the source that Build
@@ -2535,13 +2533,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 Json apiJson = new Json();
                 // The request goes through Newtonsoft and is then re-parsed into the builder's
                 // JsonObject. The C# name @params serializes as "params".
-                JsonObject prams = JsonObject.Parse(JsonConvert.SerializeObject(runBuildReq));
+                JsonObject buildParams = JsonObject.Parse(JsonConvert.SerializeObject(runBuildReq));
                 // The output folder is created before the build, because the builder writes
                 // straight to outputPath.
                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(runBuildReq.outputPath));
 
                 // Every result other than BUILD_FAILED is treated as success.
-                if (master.runBuild(prams, ref apiJson) != ModelBuildResult.BUILD_FAILED)
+                if (master.runBuild(buildParams, ref apiJson) != ModelBuildResult.BUILD_FAILED)
                 {
                     errorLbl.Text = "建模完成";
 
@@ -2623,25 +2621,25 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                 // This centres the placeholder. Example: Width 540 gives x 195 for the text, and
                 // the 120 px picture sits at x 215.
-                int index = (this.Width / 2) - 75;
+                int left = (this.Width / 2) - 75;
                 Label label = new Label()
                 {
                     AutoSize = true,
                     Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134))),
                     ForeColor = Color.FromArgb(20, 23, 31),
-                    Location = new Point(index, 220),
+                    Location = new Point(left, 220),
                     Name = "label1",
                     Size = new Size(161, 17),
                     Text = "该产品不存在或已下架，待补充~",
-                    Anchor = ((AnchorStyles)(AnchorStyles.Top))
+                    Anchor = AnchorStyles.Top
                 };
                 Panel pic = new Panel()
                 {
                     BackgroundImage = Properties.Resources.empty_03,
-                    Location = new Point(index + 20, 100),
+                    Location = new Point(left + 20, 100),
                     Name = "panel1",
                     Size = new Size(120, 120),
-                    Anchor = ((AnchorStyles)(AnchorStyles.Top))
+                    Anchor = AnchorStyles.Top
                 };
                 this.Controls.Add(label);
                 this.Controls.Add(pic);
