@@ -114,7 +114,7 @@ public class CollectTests
 
         Save("P1", "CQ2B", "CQ2B-12-10");
         Save("P3", "CJ2B", "CJ2B-10-L45");
-        page.GetDate();
+        page.GetData();
         // Newest at the top.
         Assert.That(Ui.Descendants(page).Where(x => x.Name == "boxPanel1").OrderBy(x => x.Top).Select(x => Ui.Find<Label>(x, "patternLbl").Text), Is.EqualTo(new[] { "型号：CJ2B-10-L45", "型号：CQ2B-12-10" }));
         Assert.That(Ui.Find<Label>(page, "totalLbl").Text, Is.EqualTo("共2个"));
@@ -124,7 +124,7 @@ public class CollectTests
         {
             Save("P1", "CQ2B", "CQ2B-16-" + (5 * i + 5));
         }
-        page.GetDate();
+        page.GetData();
         Ui.Pump();
         Assert.That(shown.IsDisposed, Is.True);
         var paging = Ui.Find<Paging>(page, "paging1");

@@ -89,17 +89,17 @@ public class SearchTests
         Ui.Start();
         ProductForm form = Ui.Search("cq2b-20-10");
         Assert.That(Ui.Tiles(form), Is.EqualTo(new[] { "P1" }));
-        var full = form.GetSearchDate("P1");
+        var full = form.GetSearchData("P1");
         Assert.That(full.codeName, Is.EqualTo("CQ2B"));
         Assert.That(full.fullPattern, Is.EqualTo("CQ2B-20-10"));
 
         form = Ui.Search("CDQ2B");
-        Assert.That(form.GetSearchDate("P1").codeName, Is.EqualTo("CDQ2B"));
-        Assert.That(form.GetSearchDate("P1").fullPattern, Is.Null);
+        Assert.That(form.GetSearchData("P1").codeName, Is.EqualTo("CDQ2B"));
+        Assert.That(form.GetSearchData("P1").fullPattern, Is.Null);
 
         // A hit on the name alone carries nothing.
         form = Ui.Search("薄型");
         Assert.That(Ui.Tiles(form), Is.EqualTo(new[] { "P1", "P2" }));
-        Assert.That(form.GetSearchDate("P2"), Is.Null);
+        Assert.That(form.GetSearchData("P2"), Is.Null);
     }
 }

@@ -21,25 +21,24 @@ namespace sw_fa_prod_selector_online.UI.Forms
             InitializeComponent();
             Control.CheckForIllegalCrossThreadCalls = false;
             // Subscribes before the first load, so every page change reloads the list through
-            // GetDate.
+            // GetData.
             this.paging1.EventPaging += paging1_EventPaging;
-            GetDate();
+            GetData();
         }
-        public void GetDate()
+        public void GetData()
         {
-            TaskCompletionSource<bool> t = new TaskCompletionSource<bool>();
-            Task<bool> tt = t.Task;
+            TaskCompletionSource<bool> listLoaded = new TaskCompletionSource<bool>();
             ResDatas res = new ResDatas();
             Task.Run(async () =>
             {
                 res = await CollectHelper.ModelCollectList(Cache.MerchantId);
-                t.SetResult(res.success);
+                listLoaded.SetResult(res.success);
                 return;
             });
 
             // Blocks until the list request finishes, so the cache is read only after it has been
             // refreshed.
-            bool b = tt.Result;
+            listLoaded.Task.Wait();
             if (!res.success)
             {
                 // A failed response is handed to the main form, and whatever the cache still holds
@@ -63,8 +62,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                 // Newest first, one page at a time. Page 2 at size 20 skips 20 and takes items 21
                 // to 40.
-                var t2 = Cache.ModelCollectListRes.OrderByDescending(x => x.createTime).Skip(paging1.PageSize * (paging1.CurrentPage - 1)).Take(paging1.PageSize).ToList();
-                LoadModelForList(t2);
+                var pageModels = Cache.ModelCollectListRes.OrderByDescending(x => x.createTime).Skip(paging1.PageSize * (paging1.CurrentPage - 1)).Take(paging1.PageSize).ToList();
+                LoadModelForList(pageModels);
 
                 paging1.TotalCount = Cache.ModelCollectListRes.Count;
                 totalLbl.Text = string.Format("共{0}个", Cache.ModelCollectListRes.Count);
@@ -75,7 +74,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
         }
         void paging1_EventPaging(EventArgs e)
         {
-            GetDate();
+            GetData();
         }
         private void returnBtn_Click(object sender, EventArgs e)
         {
@@ -198,7 +197,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         productPic.Tag = coll.id;
                         productPic.BackgroundImageLayout = ImageLayout.Zoom;
                         productPic.Cursor = Cursors.Hand;
-                        productPic.Click += pictureBox1_Click;
+                        productPic.Click += productPic_Click;
                         // 
                         // nameLbl
                         // 
@@ -248,11 +247,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
         private void nameLbl_Click(object sender, EventArgs e)
         {
-            var pic = (Label)sender;
+            var label = (Label)sender;
             SearchData searchData = null;
             // The cached entry clicked is used. searchData stays null when there is no match or
             // codeName is blank, and the detail view still opens with only the product id.
-            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.id == (string)pic.Tag));
+            var coll = Cache.ModelCollectListRes.FirstOrDefault(x => (x.id == (string)label.Tag));
             if (coll != null)
             {
                 if (!String.IsNullOrWhiteSpace(coll.codeName))
@@ -265,9 +264,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 }
             }
 
-            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProductDetailNew, pic.Name, searchData);
+            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProductDetailNew, label.Name, searchData);
         }
-        private void pictureBox1_Click(object sender, EventArgs e)
+        private void productPic_Click(object sender, EventArgs e)
         {
             var pic = (PictureBox)sender;
             SearchData searchData = null;
@@ -288,16 +287,14 @@ namespace sw_fa_prod_selector_online.UI.Forms
         private void delPic_Click(object sender, EventArgs e)
         {
             ResDatas res = new ResDatas();
-            MessageBoxButtons btn = MessageBoxButtons.OKCancel;
-            if (MessageBox.Show("确定要删除此型号收藏吗？", "提示", btn) == DialogResult.OK)
+            if (MessageBox.Show("确定要删除此型号收藏吗？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 var pic = (PictureBox)sender;
                 // Runs the delete off the UI thread. The cache entry is removed only when the
                 // server reports success.
                 Task.Run(async () =>
                 {
-                    var task = await APIHelper.ModelCollectDeleteAsync(pic.Name);
-                    res = task;
+                    res = await APIHelper.ModelCollectDeleteAsync(pic.Name);
                     if (res.success)
                     {
                         // Matches on id, not productId, because Name on the delete picture holds
@@ -311,21 +308,21 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     }
                 }).ContinueWith(t =>
                 {
-                    // A failed delete is shown to the user, as GetDate does with a failed list.
+                    // A failed delete is shown to the user, as GetData does with a failed list.
                     if (t.IsFaulted || !res.success)
                     {
                         this.Invoke(new MethodInvoker(() => MainForm.mainForm.CheckToken(res)));
                     }
-                    // The continuation runs on a pool thread, so GetDate is marshalled back to the
+                    // The continuation runs on a pool thread, so GetData is marshalled back to the
                     // form's thread here.
                     if (this.InvokeRequired)
                         this.Invoke(new MethodInvoker(delegate
                         {
-                            GetDate();
+                            GetData();
                         }));
                     else
                     {
-                        GetDate();
+                        GetData();
                     }
                 });
             }

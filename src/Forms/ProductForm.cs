@@ -362,7 +362,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             // The text box Name is productId + "Txt", so dropping the last 3 characters gives the
             // id back, e.g. "A100Txt" -> "A100".
             var productId = textBox.Name.Substring(0, textBox.Name.Length - 3);
-            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, productId, GetSearchDate(productId));
+            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, productId, GetSearchData(productId));
         }
 
         //文字点击
@@ -373,7 +373,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             // "A100LabelTitle" -> "A100". The brand and description labels have no click handler,
             // so only this suffix is parsed here.
             var productId = label.Name.Substring(0, label.Name.Length - 10);
-            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, productId, GetSearchDate(productId));
+            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, productId, GetSearchData(productId));
         }
 
         //图片鼠标点击事件处理
@@ -381,14 +381,14 @@ namespace sw_fa_prod_selector_online.UI.Forms
         {
             var pictureBox = (PictureBox)sender;
             // The picture box Name is the bare productId, so it is passed on without trimming.
-            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, pictureBox.Name, GetSearchDate(pictureBox.Name));
+            MainForm.mainForm.GetBottomPanelOfMainForm(BottomPanelOfMainFormType.ProdcutDetail, pictureBox.Name, GetSearchData(pictureBox.Name));
         }
 
         /// <summary>
         /// 获取搜索关联信息
         /// </summary>
         /// <returns></returns>
-        public SearchData GetSearchDate(string productId)
+        public SearchData GetSearchData(string productId)
         {
             // Looks only in the products of the page now shown, since paging replaces the list.
             SearchProductRes res = products.FirstOrDefault(x => x.productId == productId);
