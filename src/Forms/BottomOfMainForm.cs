@@ -33,8 +33,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
             }
         }
 
-        public List<CategoryRes> categoris = new List<Model.APIRes.CategoryRes>();
-        public List<ProductRes> products = new List<Model.APIRes.ProductRes>();
+        public List<CategoryRes> categoris = new List<CategoryRes>();
+        public List<ProductRes> products = new List<ProductRes>();
         public BottomOfMainForm(RefleshType refleshType)
         {
             InitializeComponent();
@@ -45,11 +45,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
             Control.CheckForIllegalCrossThreadCalls = false;
             // InitData reads Cache.CategoryInfoRes, so the constructor blocks until this fetch
             // finishes. Awaiting inside Task.Run runs without the UI synchronization context, so
-            // Wait does not wait on the UI thread it is blocking. The returned resDatas is not
-            // used here.
+            // Wait does not wait on the UI thread it is blocking.
             Task.Run(async () =>
             {
-                ResDatas resDatas = await new CategoryBLL().GetCategoryInfoAPI();
+                await new CategoryBLL().GetCategoryInfoAPI();
             }).Wait();
             InitData(refleshType);
         }
@@ -112,17 +111,17 @@ namespace sw_fa_prod_selector_online.UI.Forms
         /// </summary>
         public TreeNode GetNode(string tag, TreeNodeCollection tree)
         {
-            foreach (var item in tree)
+            foreach (TreeNode item in tree)
             {
-                if ((item as TreeNode).Tag.ToString() == tag)
+                if (item.Tag.ToString() == tag)
                 {
-                    return item as TreeNode;
+                    return item;
                 }
                 else
                 {
-                    if ((item as TreeNode).Nodes.Count > 0)
+                    if (item.Nodes.Count > 0)
                     {
-                        var node = GetNode(tag, (item as TreeNode).Nodes);
+                        var node = GetNode(tag, item.Nodes);
                         if (node != null)
                         {
                             return node;
@@ -208,10 +207,10 @@ namespace sw_fa_prod_selector_online.UI.Forms
         /// pid links must form a tree. A category that reaches itself through pid recurses until
         /// the stack overflows.
         /// </summary>
-        private void createChildTree(TreeNode parentNode, List<CategoryRes> ses, string pid)
+        private void createChildTree(TreeNode parentNode, List<CategoryRes> categories, string pid)
         {
             // 查询父节点为Id的子节点
-            foreach (var item in ses.Where(x => x.pid == pid))
+            foreach (var item in categories.Where(x => x.pid == pid))
             {
 
                 TreeNode treeNode = new TreeNode(item.name)
@@ -219,7 +218,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     Tag = item.id
                 };
 
-                createChildTree(treeNode, ses, item.id);
+                createChildTree(treeNode, categories, item.id);
 
                 //添加到父节点的Nodes属性中
                 parentNode.Nodes.Add(treeNode);
@@ -306,12 +305,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // does not stay highlighted once its parent is shown.
                 e.Node.ImageIndex = 1;
                 e.Node.SelectedImageIndex = 1;
-                foreach (var item in e.Node.Nodes)
+                foreach (TreeNode item in e.Node.Nodes)
                 { 
-                     (item as TreeNode).ImageIndex = 0;
-                     (item as TreeNode).SelectedImageIndex = 0;
-                     (item as TreeNode).ForeColor = Color.Black;
-                     (item as TreeNode).BackColor = Color.Empty;
+                     item.ImageIndex = 0;
+                     item.SelectedImageIndex = 0;
+                     item.ForeColor = Color.Black;
+                     item.BackColor = Color.Empty;
                 }
                 
                 
@@ -425,21 +424,21 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
                         // Each tile is 120x125, with the picture at the top and the caption at
                         // y=105.
-                        var myUsercontrol = new Panel() { Name = "panel" + item.id, Size = new Size(120, 125) };
+                        var tilePanel = new Panel() { Name = "panel" + item.id, Size = new Size(120, 125) };
 
-                        OnlineImgPictureBox pictureBox1 = new OnlineImgPictureBox(item.path)
+                        OnlineImgPictureBox pictureBox = new OnlineImgPictureBox(item.path)
                         {
                             Name = item.id,
                             Tag = item.name,
                             Location = new Point(10, 0)
                         };
 
-                        pictureBox1.Click += pictureBox_Click;
-                        pictureBox1.MouseEnter += pictureBox_MouseEnter;
-                        pictureBox1.MouseLeave += pictureBox_MouseLeave;
+                        pictureBox.Click += pictureBox_Click;
+                        pictureBox.MouseEnter += pictureBox_MouseEnter;
+                        pictureBox.MouseLeave += pictureBox_MouseLeave;
 
 
-                        AimTextbox textBox1 = new AimTextbox
+                        AimTextbox textBox = new AimTextbox
                         {
                             Name = item.id + "Txt",
                             Location = new Point(10, 105),
@@ -451,12 +450,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
                             Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134)
                         };
 
-                        TxtWithTip(textBox1, item.name);
-                        textBox1.Click += TextBox_Click;
-                        picTip.SetToolTip(pictureBox1, item.name);
-                        myUsercontrol.Controls.Add(pictureBox1);
-                        myUsercontrol.Controls.Add(textBox1);
-                        allPanel.Controls.Add(myUsercontrol);
+                        TxtWithTip(textBox, item.name);
+                        textBox.Click += TextBox_Click;
+                        picTip.SetToolTip(pictureBox, item.name);
+                        tilePanel.Controls.Add(pictureBox);
+                        tilePanel.Controls.Add(textBox);
+                        allPanel.Controls.Add(tilePanel);
 
                     }
                     // On an exception the half-built grid is never attached, and productPanel
@@ -568,9 +567,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 paging1.Visible = true;
                 foreach (var item in categories)
                 {
-                    var myUsercontrol = new Panel() { Name = "panel" + item.id, Size = new Size(120, 125) };
+                    var tilePanel = new Panel() { Name = "panel" + item.id, Size = new Size(120, 125) };
 
-                    OnlineImgPictureBox pictureBox1 = new OnlineImgPictureBox(item.imagePath)
+                    OnlineImgPictureBox pictureBox = new OnlineImgPictureBox(item.imagePath)
                     {
                         Name = item.id,
                         Text = item.name,
@@ -580,11 +579,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     // Category tiles use PictureBox_Click with a capital P and keep the name in
                     // Text. Product tiles use pictureBox_Click and keep the name in Tag. The two
                     // handlers must stay paired with the matching loader.
-                    pictureBox1.Click += PictureBox_Click;
-                    pictureBox1.MouseEnter += categoryPictureBox_MouseEnter;
-                    pictureBox1.MouseLeave += categoryPictureBox_MouseLeave;
+                    pictureBox.Click += PictureBox_Click;
+                    pictureBox.MouseEnter += categoryPictureBox_MouseEnter;
+                    pictureBox.MouseLeave += categoryPictureBox_MouseLeave;
 
-                    AimTextbox textBox1 = new AimTextbox
+                    AimTextbox textBox = new AimTextbox
                     {
                         Name = item.id + "Txt",
                         Size = new Size(100, 20),
@@ -594,20 +593,20 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         Cursor = Cursors.Hand
                     };
 
-                    CategoryTxtWithTip(textBox1, item.name);
-                    textBox1.Click += categoryTextBox_Click;
-                    picTip.SetToolTip(pictureBox1, item.name);
-                    myUsercontrol.Controls.Add(pictureBox1);
-                    myUsercontrol.Controls.Add(textBox1);
-                    allPanel.Controls.Add(myUsercontrol);
+                    CategoryTxtWithTip(textBox, item.name);
+                    textBox.Click += categoryTextBox_Click;
+                    picTip.SetToolTip(pictureBox, item.name);
+                    tilePanel.Controls.Add(pictureBox);
+                    tilePanel.Controls.Add(textBox);
+                    allPanel.Controls.Add(tilePanel);
                 }
 
                 productPanel.Controls.ClearAndDispose();
                 productPanel.Controls.Add(allPanel);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Common.Extend.LogHelper.WriteLog(GetType().Name, "加载分类报错：" + ex.Message, ex, LogType.Error);
+                LogHelper.WriteLog(GetType().Name, "加载分类报错：" + ex.Message, ex, LogType.Error);
             }
         }
 

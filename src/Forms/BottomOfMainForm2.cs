@@ -43,13 +43,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
             // in the process.
             bottomOfMainForm2 = this;
             //跨线程访问有异常问题
-            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+            Control.CheckForIllegalCrossThreadCalls = false;
             #region 加载分类
             // The request runs on a thread-pool thread while the constructor blocks on Wait. The
             // await inside has no UI synchronization context to resume on, so its continuation
             // never needs the blocked UI thread. InitData runs only after the request has
             // finished.
-            System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
                 //1.请求接口
                 await APICheck.CheckLogAsync($"http://{ConfigHelper.GetConfigString("APIUrl")}:8086/single-page/category/findAll", "{}");
@@ -168,15 +168,15 @@ namespace sw_fa_prod_selector_online.UI.Forms
             {
                 // NavigationBars is the breadcrumb trail, and the entry with the highest Sort is
                 // treated as the current page.
-                int i = GlobalNavigationBar.NavigationBars.Count;
+                int navCount = GlobalNavigationBar.NavigationBars.Count;
                 //判断是否够2层
-                if (i > 1)
+                if (navCount > 1)
                 {
                     #region 删除当前位
                     // With two or more crumbs, the current one is dropped and the next highest
                     // becomes the target. With one crumb, it is reopened as it is. An empty list
                     // leaves model null, and the resulting exception is caught and logged below.
-                    GlobalNavigationBar.NavigationBars.Remove(GlobalNavigationBar.NavigationBars[i - 1]);
+                    GlobalNavigationBar.NavigationBars.Remove(GlobalNavigationBar.NavigationBars[navCount - 1]);
                     var model = GlobalNavigationBar.NavigationBars.OrderByDescending(x => x.Sort).FirstOrDefault();
                     // Assigning SelectedNode raises AfterSelect when the selection changes, which
                     // reloads the right panel for that node. If no tree node carries the crumb's
@@ -251,13 +251,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
         ///递归处理目录的树状数据
         /// </summary>
         /// <param name="parentNode">父节点</param>
-        /// <param name="ses">目录数据集</param>
+        /// <param name="categories">目录数据集</param>
         /// <param name="pid">父级Id</param>
-        private void createChildTree(TreeNode parentNode, List<CategoryRes> ses, string pid)
+        private void createChildTree(TreeNode parentNode, List<CategoryRes> categories, string pid)
         {
             //获取父级下的子级
-            IEnumerable<CategoryRes> child = ses.Where(x => x.pid == pid);
-            //遍历ses，将ses的id赋给node
+            IEnumerable<CategoryRes> child = categories.Where(x => x.pid == pid);
+            //遍历categories，将categories的id赋给node
             foreach (CategoryRes item in child)
             {
                 // A category is placed under every node whose id equals its pid. The pid links
@@ -265,7 +265,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 TreeNode node = new TreeNode(item.name);
                 node.Tag = item.id;
                 //递归
-                createChildTree(node, ses, item.id);
+                createChildTree(node, categories, item.id);
                 // The child is attached only after its own subtree has been built.
                 parentNode.Nodes.Add(node);
             }
@@ -286,8 +286,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 merchantId,
                 productCategoryId = categoryId
             });
-            QueryByCategoryIdRes queryByCategoryIdRes = APITools.GetModel<QueryByCategoryIdRes>(resData);
-            return queryByCategoryIdRes;
+            return APITools.GetModel<QueryByCategoryIdRes>(resData);
         }
         #endregion
 
@@ -401,12 +400,12 @@ namespace sw_fa_prod_selector_online.UI.Forms
         /// <summary>
         /// 转场动画：通过委托执行页面布局
         /// </summary>
-        /// <param name="_action">执行委托的方法</param>
+        /// <param name="invoke">执行委托的方法</param>
         /// <param name="infos">页面分类数据</param>
-        private void LayOutAction(Func<Delegate, object> _action, QueryByCategoryIdRes infos)
+        private void LayOutAction(Func<Delegate, object> invoke, QueryByCategoryIdRes infos)
         {
             //使用Invoke调用委托,Action是一个委托：不带参数并不返回任何值的Action。
-            _action(new Action(() =>
+            invoke(new Action(() =>
             {
                 LayOut(infos);
             }));
@@ -565,13 +564,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
                         Name = "panel" + item.id,
                         Size = new Size(120, 125)
                     };
-                    OnlineImgPictureBox pictureBox = new OnlineImgPictureBox(item.path);
+                    OnlineImgPictureBox pictureBox = new OnlineImgPictureBox(item.path)
                     {
                         // The click handler reads the product id from Name and the display name
                         // from Tag.
-                        pictureBox.Name = item.id;
-                        pictureBox.Tag = item.name;
-                        pictureBox.Location = new Point(10, 0);
+                        Name = item.id,
+                        Tag = item.name,
+                        Location = new Point(10, 0)
                     };
                     pictureBox.Click += pictureBox_Click;
                     pictureBox.MouseEnter += pictureBox_MouseEnter;
@@ -646,16 +645,16 @@ namespace sw_fa_prod_selector_online.UI.Forms
 
         private void TextBox_Click(object sender, EventArgs e)
         {
-            var pic = (AimTextbox)sender;
+            var textBox = (AimTextbox)sender;
             // Text boxes are named with the id plus the three-character suffix "Txt" (see
             // LoadProductForTable), so cutting the last three characters yields the product id.
             // The suffix and this length must change together. The crumb takes the full name from
             // the tooltip, since the text may be cut.
-            var id = pic.Name.Substring(0, pic.Name.Length - 3);
+            var id = textBox.Name.Substring(0, textBox.Name.Length - 3);
             GlobalNavigationBar.NavigationBars.Add(new NavigationBarModel
             {
                 Id = id,
-                Name = productTip.GetToolTip(pic),
+                Name = productTip.GetToolTip(textBox),
                 Sort = GlobalNavigationBar.NavigationBars.Count,
                 BarType = BarType.Product
             });
@@ -721,11 +720,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
         }
         private void categoryTextBox_Click(object sender, EventArgs e)
         {
-            var pic = (AimTextbox)sender;
+            var textBox = (AimTextbox)sender;
             // This follows the same naming rule as the product text boxes: the name is the
             // category id followed by "Txt".
-            var id = pic.Name.Substring(0, pic.Name.Length - 3);
-            CategoryJump(id, pic.Text);
+            var id = textBox.Name.Substring(0, textBox.Name.Length - 3);
+            CategoryJump(id, textBox.Text);
         }
 
         private void PictureBox_Click(object sender, EventArgs e)
@@ -740,11 +739,11 @@ namespace sw_fa_prod_selector_online.UI.Forms
             menuTree.SelectedNode.BackColor = Color.Empty;
             menuTree.SelectedNode.ForeColor = Color.Black;
             // Only direct children of the selected node are matched, and only by id.
-            foreach (var item in menuTree.SelectedNode.Nodes)
+            foreach (TreeNode item in menuTree.SelectedNode.Nodes)
             {
-                if (((TreeNode)item).Tag.ToString() == categoryId)
+                if (item.Tag.ToString() == categoryId)
                 {
-                    menuTree.SelectedNode = (TreeNode)item;
+                    menuTree.SelectedNode = item;
                 }
             }
             menuTree.Focus();
@@ -781,7 +780,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
             // Nothing is added when isShow is false.
             if (isShow)
             {
-                Label lb1 = new Label()
+                Label label = new Label()
                 {
                     AutoSize = true,
                     Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))),
@@ -799,13 +798,13 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 // resizes.
                 Panel panel = new Panel()
                 {
-                    BackgroundImage = (global::sw_fa_prod_selector_online.UI.Properties.Resources.empty_03),
+                    BackgroundImage = Resources.empty_03,
                     Location = new System.Drawing.Point((this.rightPanel.Width / 2) - 50, 100),
                     Name = "panel1",
                     Size = new System.Drawing.Size(120, 120),
                     Anchor = AnchorStyles.Top
                 };
-                this.rightPanel.Controls.Add(lb1);
+                this.rightPanel.Controls.Add(label);
                 this.rightPanel.Controls.Add(panel);
             }
         }
