@@ -217,21 +217,19 @@ namespace sw_fa_prod_selector_online.UI.Extend.ModelCommands
             return newPath;
         }
 
-        public string ReNameModel(string formPath, string toDic, string fileName)
+        public string ReNameModel(string fromPath, string toDir, string fileName)
         {
-            string ticksMo = "M";
-            DateTime brithTime = DateTime.Now;
-            brithTime = brithTime.ToUniversalTime();
-            // Seconds since the Unix epoch: 621355968000000000 ticks is 1970-01-01 and a second is
-            // 10,000,000 ticks. For example 1,700,000,000 gives "M1700000000_" and a new Guid,
-            // which keeps two copies made within the same second apart.
-            string nowTicksYmd = ticksMo + (((brithTime.Ticks - 621355968000000000) / 10000000)).ToString() + "_" + Guid.NewGuid().ToString("N");
+            DateTime copyTime = DateTime.Now.ToUniversalTime();
+            // Seconds since the Unix epoch: 621355968000000000 ticks is 1970-01-01. For example
+            // 1,700,000,000 gives "M1700000000_" and a new Guid, which keeps two copies made
+            // within the same second apart.
+            string copyName = "M" + ((copyTime.Ticks - 621355968000000000) / TimeSpan.TicksPerSecond).ToString() + "_" + Guid.NewGuid().ToString("N");
 
-            string newPath = toDic + "\\" + nowTicksYmd + "\\" + nowTicksYmd + Path.GetExtension(fileName);
+            string newPath = toDir + "\\" + copyName + "\\" + copyName + Path.GetExtension(fileName);
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(newPath));
-                File.Copy(formPath, newPath, true);
+                File.Copy(fromPath, newPath, true);
             }
             catch (Exception ex)
             {
