@@ -97,7 +97,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     {
                         SetDefaultImg(false);
                     }));
-                    ResDatas resDatas = await APIHelper.SearchAsync(new SearchReq()
+                    await APIHelper.SearchAsync(new SearchReq()
                     {
                         keyWord = productId,
                         brandId = MainForm.mainForm.brandId,
@@ -124,7 +124,7 @@ namespace sw_fa_prod_selector_online.UI.Forms
                 {
                     SetDefaultImg(false);
                 }));
-                ResDatas resDatas = await APIHelper.SearchAsync(new SearchReq()
+                await APIHelper.SearchAsync(new SearchReq()
                 {
                     keyWord = productId,
                     brandId = MainForm.mainForm.brandId,
@@ -369,9 +369,9 @@ namespace sw_fa_prod_selector_online.UI.Forms
                     {
                         goShoppingReq.codeName = this.patternBM.codeName;
                         goShoppingReq.pattern = this.patternLbl.Text;
-                        var valStrs = this._attributeToBuilderParam.GetValueSelectData(this.originalData, this.changeDic, this.changeValDic);
+                        var valueSelects = this._attributeToBuilderParam.GetValueSelectData(this.originalData, this.changeDic, this.changeValDic);
                         List<AttributeSelectorList> attributeSelectorLists = new List<AttributeSelectorList>();
-                        foreach (var item in valStrs)
+                        foreach (var item in valueSelects)
                         {
                             attributeSelectorLists.Add(new AttributeSelectorList()
                             {
@@ -2477,16 +2477,8 @@ namespace sw_fa_prod_selector_online.UI.Forms
         /// <returns></returns>
         public async Task<PackageBuilderParamRes> GetModelParam()
         {
-            ResDatas resDatas = new ResDatas()
-            {
-                code = 0,
-                data = null,
-                msg = "",
-                success = false
-            };
-
             // 调用API并处理结果
-            resDatas = await APIHelper.GetBuilderParam(product.productId, patternLbl.Text);
+            ResDatas resDatas = await APIHelper.GetBuilderParam(product.productId, patternLbl.Text);
 
             // data holds a JSON string that is parsed again into the typed response.
             APIRes<PackageBuilderParamRes> builderParam = JsonConvert.DeserializeObject<APIRes<PackageBuilderParamRes>>(resDatas.data.ToString());
